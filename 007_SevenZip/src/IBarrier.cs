@@ -1,0 +1,6 @@
+/// <summary> Препятствие. </summary>
+public interface IBarrier
+{
+	/// <summary> Упасть на землю. </summary>
+	void FallOnGround();
+}

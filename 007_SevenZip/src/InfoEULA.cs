@@ -1,0 +1,8 @@
+public class InfoEULA : InfoButton {
+    protected override void Awake() {
+        URL = "http://studio.example/eula";
+        // Hit box is 6 by 1.7, centered on the button.
+        offset_x = (ph = 6f) / -2f;
+        offset_y = (height = 1.7f) / -2f;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Initilized is 0 and KilledEveryBody is 1; both are declared on one line.
+/// </summary>
+public enum PlayObjectStorageEventType
+{
+    Initilized, KilledEveryBody
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ResourcesPaths : MonoBehaviour
+{
+	[SerializeField]
+	public string[] resPaths;
+}

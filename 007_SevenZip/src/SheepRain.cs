@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour of its own.
+/// </summary>
+public class SheepRain : MonoBehaviour
+{
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Counted mission; points come from game code via AddPoint.
+/// </summary>
+public class TaskCollideWithBullman : TaskPoints
+{
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UV_Clone : MonoBehaviour {
+	public Mesh meshFrom;
+	public Mesh meshTo;
+	public bool doIt;
+}
