@@ -25,7 +25,7 @@ namespace Elsarex.Common.Protocol
         protected override int GetKeyImpl(global::System.Type type)
             => global::System.Array.IndexOf(knownTypes, type);
 
-        protected internal override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
+        protected override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
         {
             switch (key)
             {
@@ -43,7 +43,7 @@ namespace Elsarex.Common.Protocol
             }
         }
 
-        protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+        protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
         {
             switch (key)
             {
@@ -77,7 +77,7 @@ namespace Elsarex.Common.Protocol
             var __typed_value = obj.responseCode;
             // The header is written before the value is checked, so an undefined code throws with
             // the header already written to dest.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (__typed_value)
             {
                 case ResponseCode.RESPONSE_OK:
@@ -148,7 +148,7 @@ namespace Elsarex.Common.Protocol
 
         static void Write(Elsarex.Common.Protocol.ResponseCode obj, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
                 case ResponseCode.RESPONSE_OK:
@@ -192,7 +192,7 @@ namespace Elsarex.Common.Protocol
             if(obj.GetType() != typeof(Elsarex.Common.Protocol.Signature))  ThrowUnexpectedSubtype(typeof(Elsarex.Common.Protocol.Signature), obj.GetType());
             var val1 = obj.playerId;
             // playerId is always written, even when it is zero.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt64(val1, dest);
             var val2 = obj.deviceSecureId;
             // A null array omits field 2, while an empty array is written with length zero.

@@ -75,13 +75,13 @@ namespace Elsarex.Common.Protocol
         /// takes two bytes.
         /// </summary>
         [ProtoEnum(Value = 200, Name = @"RC_OK")]
-        RC_OK = 200,
+        RESPONSE_OK = 200,
         [ProtoEnum(Value = 400, Name = @"RC_BAD_REQUEST")]
-        RC_BAD_REQUEST = 400,
+        INVALID_PARAMETER = 400,
         [ProtoEnum(Value = 401, Name = @"RC_UNAUTHORIZED")]
-        RC_UNAUTHORIZED = 401,
+        ACCESS_DENIED = 401,
         [ProtoEnum(Value = 500, Name = @"RC_INTERNAL_SERVER_ERROR")]
-        RC_INTERNAL_SERVER_ERROR = 500
+        SERVER_ERROR = 500
     }
 
 }

@@ -1,0 +1,163 @@
+// Stand-in for the Unity engine (Component, Behaviour, MonoBehaviour): not the engine itself, only what the game's scripts call.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public partial class Component : Object
+    {
+        internal GameObject gameObjectRef;
+        internal bool awoken;
+
+        public GameObject gameObject { get { return gameObjectRef; } }
+        public Transform transform { get { return gameObjectRef == null ? null : gameObjectRef.transform; } }
+        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public override string name { get { return base.name; } set { if (gameObjectRef != null) gameObjectRef.name = value; else base.name = value; } }
+        internal void SetNameOnly(string value) { base.name = value; }
+        public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
+
+        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
+        public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
+        public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
+        public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
+        public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentsInChildren(type, includeInactive); }
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) { gameObject.BroadcastMessage(methodName, value, options); }
+
+        internal virtual void OnActiveChanged(bool active) { awoken = true; }
+        internal virtual void ResetForClone() { awoken = false; destroyed = false; }
+        internal virtual void DestroyComponent(bool wasActive) { destroyed = true; }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (this is Transform) { gameObject.DestroyNow(); return; }
+            DestroyComponent(gameObject.activeInHierarchy);
+            gameObject.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool isEnabled = true;
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (awoken && gameObject != null && gameObject.activeInHierarchy) OnEnabledChanged(value);
+            }
+        }
+        internal virtual void OnEnabledChanged(bool value) { }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+
+        public bool useGUILayout { get; set; }
+
+        public static void print(object message) { Debug.Log(message); }
+
+        internal override void OnActiveChanged(bool active)
+        {
+            if (active)
+            {
+                if (!awoken) { awoken = true; Call("Awake"); if (destroyed) return; }
+                if (enabled) Call("OnEnable");
+            }
+            else
+            {
+                if (enabled && awoken) Call("OnDisable");
+                StopAllCoroutines();
+            }
+        }
+
+        internal override void OnEnabledChanged(bool value) { Call(value ? "OnEnable" : "OnDisable"); }
+
+        internal override void ResetForClone()
+        {
+            base.ResetForClone();
+            started = false;
+            coroutines = new List<Coroutine>();
+        }
+
+        internal override void DestroyComponent(bool wasActive)
+        {
+            if (wasActive && enabled && awoken) Call("OnDisable");
+            StopAllCoroutines();
+            if (awoken) Call("OnDestroy");
+            destroyed = true;
+        }
+
+        /// <summary>Calls a message method found by name, as the engine does; a method returning IEnumerator starts as a coroutine.</summary>
+        internal bool Call(string method, object arg = null) { return Invoke(method, arg); }
+        internal bool Invoke(string method, object arg)
+        {
+            MethodInfo m = EngineHost.FindMessage(GetType(), method);
+            if (m == null) return false;
+            object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
+            object result;
+            try { result = m.Invoke(this, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            var routine = result as IEnumerator;
+            if (routine != null) StartCoroutine(routine);
+            return true;
+        }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = EngineHost.FindMessage(GetType(), methodName);
+            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return StartCoroutine(routine, methodName);
+        }
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            if (routine == null) return null;
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            var co = new Coroutine(this, routine, methodName);
+            coroutines.Add(co);
+            co.Step(Coroutine.Phase.Update);
+            return co;
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine co in coroutines.ToArray()) if (co.methodName == methodName) co.Stop();
+        }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in coroutines.ToArray()) if (co.root == routine) co.Stop();
+        }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
+        public void StopAllCoroutines() { foreach (Coroutine co in coroutines.ToArray()) co.Stop(); }
+
+        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time, -1f)); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(InvokeLater(methodName, time, repeatRate)); }
+        public void CancelInvoke() { foreach (Coroutine co in coroutines.ToArray()) if (co.methodName == "\0invoke") co.Stop(); }
+        private IEnumerator InvokeLater(string methodName, float time, float repeatRate)
+        {
+            coroutines[coroutines.Count - 1].methodName = "\0invoke";
+            yield return new WaitForSeconds(time);
+            do { Call(methodName); if (repeatRate >= 0) yield return new WaitForSeconds(repeatRate); } while (repeatRate >= 0);
+        }
+    }
+}
