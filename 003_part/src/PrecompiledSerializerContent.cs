@@ -40,7 +40,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         // this class, such as CSRequestContent.contentId and CCVersion.version, are written even
         // when zero.
         if (contentId != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(contentId, writer);
         }
         byte[] data = value.data;
@@ -51,7 +51,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         Error error = value.error;
         // The error field has no default-skip and is always written. Any value outside the four
         // listed members throws here, so the field must hold one of them before serializing.
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         switch (error) {
         // These wire numbers are set by this switch, not by the enum's underlying values.
         // ClientUpdateNeeded goes out as 4 and NotReady as 3. Every Read(…) switch for Error must
@@ -167,7 +167,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
             ProtoWriter.WriteBytes(request, writer);
         }
         Error error = value.error;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         switch (error) {
         case global::ObteTix.Content.Error.InvalidRequest:
             ProtoWriter.WriteInt32(1, writer);
@@ -253,7 +253,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         if (value.GetType() != typeof (CCVersion)) TypeModel.ThrowUnexpectedSubtype(typeof (CCVersion), value.GetType());
         int version = value.version;
         // The version is written unconditionally, so a zero version still appears on the wire.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(version, writer);
         List<int> newContentIds = value.newContentIds;
         if (newContentIds != null) {
@@ -263,7 +263,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
             // null list writes nothing at all.
             for  (int index = 0; index < idCount; index++) {
                 int id = ids[index];
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(id, writer);
             }
         }
@@ -283,7 +283,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
             int removedCount = removed.Count;
             for  (int index = 0; index < removedCount; index++) {
                 int id = removed[index];
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(id, writer);
             }
         }
@@ -293,7 +293,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
             int sizeCount = sizes.Count;
             for  (int index = 0; index < sizeCount; index++) {
                 int size = sizes[index];
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(size, writer);
             }
         }
@@ -328,7 +328,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
                 do ids.Add(reader.ReadInt32()); while (reader.TryReadFieldHeader(idField));
             } else {
                 SubItemToken idToken = ProtoReader.StartSubItem(reader);
-                while (ProtoReader.HasSubValue(WireType.Varint, reader)) ids.Add(reader.ReadInt32());
+                while (ProtoReader.HasSubValue(WireType.Variant, reader)) ids.Add(reader.ReadInt32());
                 ProtoReader.EndSubItem(idToken, reader);
             }
             break;
@@ -355,7 +355,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
                 do removed.Add(reader.ReadInt32()); while (reader.TryReadFieldHeader(removedField));
             } else {
                 SubItemToken removedToken = ProtoReader.StartSubItem(reader);
-                while (ProtoReader.HasSubValue(WireType.Varint, reader)) removed.Add(reader.ReadInt32());
+                while (ProtoReader.HasSubValue(WireType.Variant, reader)) removed.Add(reader.ReadInt32());
                 ProtoReader.EndSubItem(removedToken, reader);
             }
             break;
@@ -371,7 +371,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
                 do sizes.Add(reader.ReadInt32()); while (reader.TryReadFieldHeader(sizeField));
             } else {
                 SubItemToken sizeToken = ProtoReader.StartSubItem(reader);
-                while (ProtoReader.HasSubValue(WireType.Varint, reader)) sizes.Add(reader.ReadInt32());
+                while (ProtoReader.HasSubValue(WireType.Variant, reader)) sizes.Add(reader.ReadInt32());
                 ProtoReader.EndSubItem(sizeToken, reader);
             }
             break;
@@ -400,7 +400,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         GpuType gpuType = value.gpuType;
         // gpuType is always written, and only the four listed members are accepted. Any other
         // value throws before the message is complete.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         switch (gpuType) {
         case global::ObteTix.Content.GpuType.GpuUnknown:
             ProtoWriter.WriteInt32(1, writer);
@@ -484,7 +484,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         }
         int size = value.size;
         // size is always written, zero included, while name and hash are skipped only when null.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         ProtoWriter.WriteInt32(size, writer);
         string hash = value.hash;
         if (hash != null) {
@@ -538,7 +538,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
     private static void Write(CSRequestContent value, ProtoWriter writer) {
         if (value.GetType() != typeof (CSRequestContent)) TypeModel.ThrowUnexpectedSubtype(typeof (CSRequestContent), value.GetType());
         int contentId = value.contentId;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(contentId, writer);
         string name = value.name;
         if (name != null) {
@@ -637,7 +637,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
     private static void Write(CSVersion value, ProtoWriter writer) {
         if (value.GetType() != typeof (CSVersion)) TypeModel.ThrowUnexpectedSubtype(typeof (CSVersion), value.GetType());
         int version = value.version;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(version, writer);
         ProtoWriter.AppendExtensionData((IExtensible) value, writer);
     }
@@ -678,7 +678,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
         }
         int requestNumber = value.requestNumber;
         // requestNumber is always written, so a reader always sees field 2 even when it is zero.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         ProtoWriter.WriteInt32(requestNumber, writer);
         byte[] secretKey = value.secretKey;
         if (secretKey != null) {
@@ -753,7 +753,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
     /// in field 1, using the same number mapping as the message fields.
     /// </summary>
     private static void Write(Error value, ProtoWriter writer) {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value) {
         case global::ObteTix.Content.Error.InvalidRequest:
             ProtoWriter.WriteInt32(1, writer);
@@ -854,7 +854,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
     private static void Write(GetPublicKeyResponse value, ProtoWriter writer) {
         if (value.GetType() != typeof (GetPublicKeyResponse)) TypeModel.ThrowUnexpectedSubtype(typeof (GetPublicKeyResponse), value.GetType());
         int requestNumber = value.requestNumber;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(requestNumber, writer);
         byte[] publicKey = value.publicKey;
         if (publicKey != null) {
@@ -901,7 +901,7 @@ public sealed class PrecompiledSerializerContent : TypeModel {
     /// 1–4 must match Read(GpuType) and the gpuType field in ClientInfoMsg.
     /// </summary>
     private static void Write(GpuType value, ProtoWriter writer) {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value) {
         case global::ObteTix.Content.GpuType.GpuUnknown:
             ProtoWriter.WriteInt32(1, writer);

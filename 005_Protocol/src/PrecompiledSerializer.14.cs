@@ -135,7 +135,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
    /// Dispatches on the key from GetKeyImpl. An unrecognised key, including -1, writes nothing and
    /// raises no error.
    /// </summary>
-   protected internal override void Serialize(int key, object value, ProtoWriter dest)
+   protected override void Serialize(int key, object value, ProtoWriter dest)
    {
       switch(key)
       {
@@ -216,7 +216,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
    /// The value argument is the instance to merge into, or null to create a new one. An
    /// unrecognised key returns null.
    /// </summary>
-   protected internal override object Deserialize(int key, object value, ProtoReader source)
+   protected override object Deserialize(int key, object value, ProtoReader source)
    {
       switch(key)
       {

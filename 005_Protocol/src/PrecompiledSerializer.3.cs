@@ -75,7 +75,7 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 		global::EvreRio.Net.Protocol.ResponseCodes response = obj.response;
 		// The header goes out before the range check, so an out-of-range response throws after the
 		// writer has already emitted the field header.
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 		int responseValue = (int)response;
 		if (responseValue >= 1 && responseValue <= 13)
 		{
@@ -181,7 +181,7 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 		// round trip to keep it.
 		if (responseValue != 11)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 			if (responseValue >= 1 && responseValue <= 13)
 			{
 				ProtoBuf.ProtoWriter.WriteInt32(responseValue, writer);
@@ -196,13 +196,13 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 		// explicit 0.
 		if (playerPosition != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(playerPosition, writer);
 		}
 		int locationId = obj.locationId;
 		if (locationId != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(locationId, writer);
 		}
 		global::EvreRio.Net.Protocol.LeaderboardType type = obj.type;
@@ -211,7 +211,7 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 		// should be 2 for it to survive a round trip.
 		if (typeValue != 2)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
 			if (typeValue >= 1 && typeValue <= 2)
 			{
 				ProtoBuf.ProtoWriter.WriteInt32(typeValue, writer);
@@ -302,7 +302,7 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 
 	static void Write(global::EvreRio.Net.Protocol.CollisionCodes obj, ProtoBuf.ProtoWriter writer)
 	{
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 		int value = (int)obj;
 		// Values outside 1 to 5 throw rather than being written.
 		if (value >= 1 && value <= 5)
@@ -351,7 +351,7 @@ public sealed partial class PrecompiledSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		int maxLeaderboardSize = obj.maxLeaderboardSize;
 		// Always written, even when zero, unlike the optional fields of CLeaderboard.
-		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 		ProtoBuf.ProtoWriter.WriteInt32(maxLeaderboardSize, writer);
 		ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
 	}

@@ -130,7 +130,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
         // The header is written before the value is checked, so an unknown value throws with the
         // header already in dest, and that output must not be used. Unlike LeaderboardType and
         // Location, this enum accepts 0.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
         case (EvreRio.Net.Protocol.InAppPurchaseVerificationCodes) 0:
@@ -196,19 +196,19 @@ public sealed partial class PrecompiledSerializer : TypeModel
         // A zero score is omitted, and on read it looks the same as an absent field.
         if (score != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(score, dest);
         }
         long weekTime = instance.weekTime;
         if (weekTime != 0L)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(weekTime, dest);
         }
         int id = instance.id;
         // Unlike score and weekTime, id is written even when 0, so field 4 is always present. The
         // same holds for lifeTime (field 8) and position (field 10).
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
         ProtoWriter.WriteInt32(id, dest);
         string facebookId = instance.facebookId;
         if (facebookId != null && !(facebookId == ""))
@@ -229,7 +229,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
             ProtoWriter.WriteString(googleId, dest);
         }
         long lifeTime = instance.lifeTime;
-        ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
         ProtoWriter.WriteInt64(lifeTime, dest);
         string activeOutfit = instance.activeOutfit;
         if (activeOutfit != null && !(activeOutfit == ""))
@@ -238,12 +238,12 @@ public sealed partial class PrecompiledSerializer : TypeModel
             ProtoWriter.WriteString(activeOutfit, dest);
         }
         int position = instance.position;
-        ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
         ProtoWriter.WriteInt32(position, dest);
         int prizeCoins = instance.prizeCoins;
         if (prizeCoins != 0)
         {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
             ProtoWriter.WriteInt32(prizeCoins, dest);
         }
         // This replays the unknown fields captured by Read, after all known fields.
@@ -405,7 +405,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
     }
     private static void Write(EvreRio.Net.Protocol.LeaderboardType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
         // Only 1 and 2 are accepted; 0 and any other value throw.
@@ -442,7 +442,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
     }
     private static void Write(EvreRio.Net.Protocol.Location value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
         case (EvreRio.Net.Protocol.Location) 1:
@@ -512,7 +512,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
         // type's initial value.
         if (location != (EvreRio.Net.Protocol.Location) 6)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             // Any value outside 1 to 6 throws here, after the header has been written.
             switch (location)
             {
@@ -542,25 +542,25 @@ public sealed partial class PrecompiledSerializer : TypeModel
         long runtimeLifetime = instance.runtimeLifetime;
         if (runtimeLifetime != 0L)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt64(runtimeLifetime, dest);
         }
         long runtimeWeekly = instance.runtimeWeekly;
         if (runtimeWeekly != 0L)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt64(runtimeWeekly, dest);
         }
         int highscoreLifetime = instance.highscoreLifetime;
         if (highscoreLifetime != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(highscoreLifetime, dest);
         }
         int highscoreWeekly = instance.highscoreWeekly;
         if (highscoreWeekly != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(highscoreWeekly, dest);
         }
         ProtoWriter.AppendExtensionData(instance, dest);
@@ -677,7 +677,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
             ProtoWriter.EndSubItem(token, dest);
         }
         int locationId = instance.locationId;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt32(locationId, dest);
         ProtoWriter.AppendExtensionData(instance, dest);
     }
@@ -760,7 +760,7 @@ public sealed partial class PrecompiledSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(2, WireType.Fixed32, dest);
         ProtoWriter.WriteSingle(progress, dest);
         bool active = instance.active;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         ProtoWriter.WriteBoolean(active, dest);
         ProtoWriter.AppendExtensionData(instance, dest);
     }

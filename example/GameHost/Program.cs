@@ -14,7 +14,7 @@ namespace GameHost
         {
             int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
             Run(frames);
-            Console.WriteLine("[host] stopped after frame " + Time.frameCount + " in scene " + Application.loadedLevelName);
+            System.Console.WriteLine("[host] stopped after frame " + Time.frameCount + " in scene " + Application.loadedLevelName);
             return 0;
         }
 

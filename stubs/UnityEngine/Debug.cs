@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             string prefix = type == LogType.Log ? "" : type + ": ";
-            (type == LogType.Log ? Console.Out : Console.Error).WriteLine(prefix + text);
+            (type == LogType.Log ? System.Console.Out : System.Console.Error).WriteLine(prefix + text);
             Application.RaiseLog(text, message is Exception ? ((Exception)message).StackTrace ?? "" : "", type);
         }
     }

@@ -107,7 +107,7 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyNow();
             Application.loadedLevelName = name;
             Time.levelLoadTime = Time.time;
-            Console.WriteLine("[scene] " + name);
+            System.Console.WriteLine("[scene] " + name);
             if (SceneBuilder != null) SceneBuilder(name);
             int index = Application.loadedLevel;
             foreach (GameObject go in gameObjects.ToArray())
