@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Logic;
 
 public class Cmp_BattleSky : ComponentBase, IBattleGermesListener {
 	

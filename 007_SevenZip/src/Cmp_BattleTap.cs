@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Logic;
 
 public class Cmp_BattleTap : ComponentBase, IBattleGermesListener {
 	

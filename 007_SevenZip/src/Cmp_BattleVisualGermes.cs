@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.lorvolin.proto;
 using UnityEngine.SocialPlatforms;
-using com.lorvolin.events.response;
 
 
 

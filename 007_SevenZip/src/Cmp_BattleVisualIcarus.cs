@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using com.lorvolin.proto;
 using UnityEngine.SocialPlatforms;
-using com.lorvolin.events.response;
-using com.lorvolin.events.request;
 
 /// <summary>
 /// Icarus battle visual: a win sends the character up into the ceiling with a crush effect and a

@@ -3,6 +3,8 @@
 /// </summary>
 public enum ComicsPicture
 {
+	None = -1,
+
 	Runner = 0,
 	Survival,
 	Barrier,

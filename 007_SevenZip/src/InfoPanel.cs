@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Statistics;
 
 public class InfoPanel : MonoBehaviour, IMainThread
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Valdavio;
 using UnityEngine;
 
 //Generic kind of level button. Changes its appearance and reaction according to the level pack current.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Constants;
+using static Constants;
 
 /// <summary>
 /// Packs star progress into "version|PACK:digits|PACK:digits|..." with one digit per level,

@@ -16,9 +16,9 @@ public class LocationDownloader : MonoBehaviour
 	public const string PROTOCOL_VERSION = "2_3";
 
 	/// <summary>
-	/// Сервер, с которого следует качать данные
+	/// Сервер, с которого следует качать данные (the setting CONTENT_SERVER_URL names another)
 	/// </summary>
-	public static readonly  string CONTENT_URL = "http://203.0.113.10:18778";
+	public static string CONTENT_URL { get { return Environment.GetEnvironmentVariable("CONTENT_SERVER_URL") ?? "http://203.0.113.10:18778"; } }
 
 	/// <summary> Данные о локациях - [тип локации, имя ассета на сервере]  </summary>
 	public static readonly Dictionary<LocationType, string> LOCATIONS_NAMES_ON_SERVER = new Dictionary<LocationType, string>()

@@ -17,6 +17,18 @@ public partial class MainMenuFullscreenButton : BoxButton, IMainMenuButton {
 		Show (false);
 	}
 	
+	/// <summary>
+	/// Removes before adding so repeated calls never register the button twice; forward puts it in
+	/// group 2 and pulls it 5 units nearer in z.
+	/// </summary>
+	public void Show(bool forward) {
+		BoxButtonListener.GetInstance().RemoveButton(this);
+		BoxButtonListener.GetInstance().AddButton(this, forward ? 2 : 0);
+		Vector3 pos = transform.localPosition;
+		pos.z = normalZ + (forward ? -5.0f : 0.0f);
+		transform.localPosition = pos;
+	}
+	
 	public void Hide() {
 		BoxButtonListener.GetInstance().RemoveButton(this);
 	}

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using game.ExternalSolutions;
 
 public class MarketPlace : MonoBehaviour, MarketVisualModel.MarketPlaceBadge
 {

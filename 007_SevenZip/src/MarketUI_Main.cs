@@ -1,4 +1,3 @@
-using PS.Localization;
 using UnityEngine;
 
 public class MarketUI_Main : MonoBehaviour

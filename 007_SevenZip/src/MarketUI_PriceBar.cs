@@ -1,4 +1,3 @@
-using PS.Localization;
 using System;
 using UnityEngine;
 

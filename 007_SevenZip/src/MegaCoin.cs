@@ -51,7 +51,7 @@ public class MegaCoin : PlayObject
 		}
 		// The happy line plays at most once while wasReplic stays set; it is static and nothing
 		// here clears it.
-		if (!MegaCoin.wasReplic && PlayerEmotionManager.GetCurrentEmotion() == EHeroEmotions.Happiness)
+		if (!MegaCoin.wasReplic && PlayerEmotionManager.GetCurrentEmotion() == PlayerEmotions.HAPPY)
 		{
 			MegaCoin.wasReplic = true;
 			SoundsPlayer.Instance.PlayFolder(PlayerSourcesStorage.Instance.AudioSourceReplic, MegaCoin.soundHappyFolder, QueueType.NotEnqueue);

@@ -1,4 +1,3 @@
-using Anim;
 using UnityEngine;
 
 public class PlayerBullRiderCollision : ComponentBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Anim;
 
 public class PlayerSounds : ComponentBase, IPlayer, IPlayerHeadListener
 {

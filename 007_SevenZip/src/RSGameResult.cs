@@ -1,9 +1,5 @@
 using UnityEngine;
 using ObteTix.Content;
-using MarketEngine;
-using ObteTix.Statistics;
-
-using Common.Helpers;
 
 /// <summary>
 /// Results card for a finished survival run: it slides in, then reveals coins, bonus, combo, total

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ObteTix.Statistics;
 
 /// <summary>
 /// Result-screen panel that opens the leaderboard or missions for the current state when it becomes

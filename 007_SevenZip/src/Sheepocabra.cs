@@ -1,4 +1,3 @@
-using ru.elsarex.gii.project.grasshopper;
 using UnityEngine;
 
 /// <summary>

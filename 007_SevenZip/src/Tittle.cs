@@ -230,7 +230,7 @@ public class Tittle : MonoBehaviour, IInterpolationListener
 			
 			// For left-anchored captions, if the left cap would come within 0.5 of the camera's
 			// left edge, the whole banner shifts right by the overlap.
-			if (tPos == TittlePos.LeftBottom ||
+			if (tPos == TittlePos.Left ||
 			    tPos == TittlePos.LeftTop)
 				
 			{

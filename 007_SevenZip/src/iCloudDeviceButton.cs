@@ -1,5 +1,4 @@
 using UnityEngine;
-using ElsarexIOS;
 
 public class iCloudDeviceButton : iCloudButton
 {

@@ -21,6 +21,9 @@ namespace GameHost
         /// <summary>Boots the engine, loads the first scene and runs the given number of frames, or until the game quits.</summary>
         public static void Run(int frames)
         {
+            // The servers' addresses are settings; unset, they point at the stand-in servers' default ports on this machine.
+            if (Environment.GetEnvironmentVariable("CONTENT_SERVER_URL") == null) Environment.SetEnvironmentVariable("CONTENT_SERVER_URL", "http://127.0.0.1:18778/");
+            if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null) Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8085/");
             EngineHost.Reset();
             EngineHost.SceneNames = Scenes.Names;
             EngineHost.SceneBuilder = Scenes.Build;

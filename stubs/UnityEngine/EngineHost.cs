@@ -52,6 +52,8 @@ namespace UnityEngine
             Time.time = 0f; Time.deltaTime = 0f; Time.frameCount = 0; Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.levelLoadTime = 0f;
             Application.loadedLevelName = "";
             Application.isPlaying = true;
+            HostInput.Reset(); GUI.ResetState(); Screen.Reset(); PlayerPrefs.Forget(); Resources.Forget(); HostAssets.Reset();
+            AudioListener.Reset(); Physics.Reset();
         }
 
         /// <summary>Loads a scene at once, as the engine does with the first scene of the build.</summary>
@@ -81,6 +83,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += FrameTime;
             if (BeforeFrame != null) BeforeFrame();
+            HostInput.BeginFrame();
 
             foreach (MonoBehaviour mb in Behaviours()) if (!mb.started) { mb.started = true; mb.Call("Start"); }
             if (Time.timeScale > 0f) Send("FixedUpdate");
@@ -149,6 +152,32 @@ namespace UnityEngine
                 messages[key] = m;
             }
             return m;
+        }
+
+        /// <summary>
+        /// Gives a component's serialized fields (public or [SerializeField]) the values a scene without art leaves in
+        /// them, as the engine's loader does: "" for strings, empty arrays and lists, new instances of serializable
+        /// classes such as AnimationCurve. References to engine objects stay null.
+        /// </summary>
+        public static void FillSerializedDefaults(Component component)
+        {
+            for (Type t = component.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) continue;
+                    if (f.GetValue(component) != null) continue;
+                    object value = DefaultFor(f.FieldType);
+                    if (value != null) f.SetValue(component, value);
+                }
+        }
+        private static object DefaultFor(Type type)
+        {
+            if (type == typeof(string)) return "";
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (typeof(Object).IsAssignableFrom(type) || type.IsInterface || type.IsAbstract || type.IsValueType) return null;
+            if (!type.IsDefined(typeof(SerializableAttribute), false) && type != typeof(AnimationCurve)) return null;
+            return type.GetConstructor(Type.EmptyTypes) == null ? null : Activator.CreateInstance(type);
         }
 
         /// <summary>A script class by name, for AddComponent(string).</summary>

@@ -31,7 +31,7 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeInHierarchy
         {
-            get { return selfActive && !destroyed && (ownTransform.parent == null || ownTransform.parent.gameObject.activeInHierarchy); }
+            get { return selfActive && !destroyed && !isAsset && (ownTransform.parent == null || ownTransform.parent.gameObject.activeInHierarchy); }
         }
         public bool activeSelfState { get { return selfActive; } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
@@ -75,8 +75,8 @@ namespace UnityEngine
         internal void Attach(Component c)
         {
             c.gameObjectRef = this;
-            c.name = name;
             components.Add(c);
+            c.SetNameOnly(name);
         }
 
         public override string name

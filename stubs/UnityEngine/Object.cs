@@ -64,7 +64,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null)
             {
-                Object copy = (Object)original.MemberwiseClone();
+                Object copy = original.CloneAsset();
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -79,6 +79,8 @@ namespace UnityEngine
         }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
+        /// <summary>Instantiate's copy of an object that is not part of a scene (an asset); types holding mutable state copy it.</summary>
+        internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
 
         private static void RemapReferences(Object o, Dictionary<Object, Object> map)
         {
@@ -102,7 +104,13 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(EngineHost.LiveObjects(type)).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = new List<Object>(EngineHost.LiveObjects(type));
+            var array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
     }
 }
