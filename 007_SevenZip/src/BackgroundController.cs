@@ -24,6 +24,9 @@ public class BackgroundController : MonoBehaviour
 		}
 	}
 
+	/// <summary>The background put up when the scene starts: the location's (Sochi's is the frozen one).</summary>
+	[SerializeField]
+	private BackgroundType startBackground = BackgroundType.NONE;
 	/// <summary>Seconds of each time of day, in the order of SkyState: evening, night, sunrise, day.</summary>
 	[SerializeField]
 	private float[] nychthemeronDuration = { 10f, 40f, 10f, 60f };
@@ -97,20 +100,6 @@ public class BackgroundController : MonoBehaviour
 			onSwitched();
 	}
 
-	/// <summary>
-	/// The background of the location chosen for the run: Sochi is the frozen one.
-	/// </summary>
-	private static BackgroundType ForLocation(LocationType location)
-	{
-		switch (location)
-		{
-			case LocationType.Stadion: return BackgroundType.STADION;
-			case LocationType.Sochi: return BackgroundType.FROZEN;
-			case LocationType.Inferno: return BackgroundType.INFERNO;
-			default: return BackgroundType.NONE;
-		}
-	}
-
 	private BgBase Find(BackgroundType type)
 	{
 		foreach (BgBase bg in backgrounds)
@@ -137,7 +126,7 @@ public class BackgroundController : MonoBehaviour
 
 	private void Start()
 	{
-		SwitchBackground(ForLocation(LocationManager.GetLastChoosedLocation()), true, false, null);
+		SwitchBackground(startBackground, true, false, null);
 	}
 
 	private void OnDestroy()

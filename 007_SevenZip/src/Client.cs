@@ -5,6 +5,8 @@ using System.IO;
 using UnityEngine;
 using EvreRio.Net.Protocol;
 using ObteTix.Net;
+using Time = UnityEngine.Time;
+using DeviceType = EvreRio.Net.Protocol.DeviceType;
 
 /// <summary>
 /// The game's link to its online server. It registers the player, keeps the signature and the last full status in
@@ -246,9 +248,12 @@ public partial class Client : MonoBehaviour
 	/// </summary>
 	public void SumbitCurrentScores()
 	{
-		LocationType location = LocationType.Stadion;
+		// The played location as LocationManager keeps it (GetPreloadedLocation), read here directly.
+		LocationType location;
+		if (!DataTransporter.TryGetData(DataTransKey.PreloadedLocation, out location))
+			location = LocationType.Inferno;
 		int points = 0;
-		CurrentRun(ref location, ref points);
+		RunCoins(ref points);
 		long time = TimeCounter.Instance.GameMilliseconds;
 		previousTimeRecord = WeekTimeOnLocation(location);
 		SubmitResultSucces = false;
@@ -439,7 +444,7 @@ public partial class Client : MonoBehaviour
 		LeaderBoardReceivedEventArgs board = new LeaderBoardReceivedEventArgs(status, location, true, true);
 		List<HighscoreInfo> times = new List<HighscoreInfo>();
 		HighscoreInfo self = null;
-		foreach (LeaderboardRecord record in board.response.records)
+		foreach (EvreRio.Net.Protocol.LeaderboardRecord record in board.response.records)
 		{
 			HighscoreInfo info = new HighscoreInfo();
 			info.Name = record.name;
@@ -543,8 +548,8 @@ public partial class Client : MonoBehaviour
 		return time.Date.AddDays(-(((int)time.DayOfWeek + 6) % 7));
 	}
 
-	// The links to screens and managers that may come into the build later than the client (Client.Screens.cs).
+	// Links to classes that may come into the build later than the client, each in its own Client.*.cs.
 	partial void ShowLeaderboard();
 	partial void CheckDailyRewards(long lastDate, int lastDay, long serverTime);
-	partial void CurrentRun(ref LocationType location, ref int points);
+	partial void RunCoins(ref int points);
 }

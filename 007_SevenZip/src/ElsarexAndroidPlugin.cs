@@ -242,7 +242,7 @@ public class ElsarexAndroidPlugin : MonoBehaviour {
         // GetKey is true on every frame while Escape is held. Repeats are stopped by
         // askQuitStarted and by the pause menu's Paused check. A time scale near zero skips the
         // handling completely.
-        if (Input.GetKey(KeyCode.Escape) && Application.platform == RuntimePlatform.Android && Time.timeScale >= 0.001f)
+        if (Input.GetKey(KeyCode.Escape) && Application.platform == RuntimePlatform.Android && UnityEngine.Time.timeScale >= 0.001f)
         {
             if (GameTutorial.Instance == null || GameTutorial.Instance.CurrentType == GameTutorialType.Hide)
             {

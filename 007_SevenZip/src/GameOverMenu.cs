@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class GameOverMenu
 {
-    private static LevelPack levelPack;
+    private static Constants.LevelPack levelPack;
 
     private static int level;
 
@@ -59,7 +59,7 @@ public static class GameOverMenu
             LevelController.GetLevelPackLevel(out _levelPack, out level);
             if (_levelPack > 0)
             {
-                levelPack = (LevelPack)_levelPack;
+                levelPack = (Constants.LevelPack)_levelPack;
             }
 
             // A good end always offers Next; a failed run offers it only when the pack progress

@@ -104,7 +104,7 @@ public class GameOverSurvival : BoxButton
         // Closes the pause menu too before opening the survival pack at level 0.
         InGamePauseMenu.GetInstance().HideMenu();
 
-        LevelLoader.Instance.OpenLevel(LevelPack.SURVIVAL, 0);
+        LevelLoader.Instance.OpenLevel(Constants.LevelPack.SURVIVAL, 0);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public static class LevelPack_iCloud {
 		// '|' to pick the parser.
 		string levelsInfo = LEVELS_VERSION + BLOCK_SEPARATOR;
 		
-		LevelPack levelPack = LevelPack.RUNNER;
+		Constants.LevelPack levelPack = Constants.LevelPack.RUNNER;
 		// Walks the enum upward from RUNNER by integer value, so packs must be contiguous up to
 		// index 7 or ToString writes a bare number.
 		while ((int)levelPack <= LAST_LEVEL_PACK_INDEX) {
@@ -60,7 +60,7 @@ public static class LevelPack_iCloud {
 		bool readPackMode = true;
 		string strPackInfo = string.Empty;
 		int curLvlCount = 0;
-		LevelPack curPack = LevelPack.SURVIVAL;
+		Constants.LevelPack curPack = Constants.LevelPack.SURVIVAL;
 		
 		// Starts just past the version block; each pack name is read up to ':' and each digit
 		// after it is one level.
@@ -72,7 +72,7 @@ public static class LevelPack_iCloud {
 					readPackMode = false;
 					curLvlCount = 0;
 					// Enum.Parse throws on a pack name that no longer exists in LevelPack.
-					curPack = (LevelPack)System.Enum.Parse(typeof(LevelPack), strPackInfo);
+					curPack = (Constants.LevelPack)System.Enum.Parse(typeof(Constants.LevelPack), strPackInfo);
 				}
 			} else {
 				char ch = levelInfo[i];

@@ -581,7 +581,7 @@ public class MarketVisualModel : MonoBehaviour, IAnimEventListener
                 }
                 // Sent at most once per DeathShop flag, and only when the shop is opened on the
                 // death state but not from the death screen itself.
-                if ((FlurryManager.DeathShop) && (MainThread.GetInstance() != null) && (MainThread.GetInstance().SurvivalGameState == MainThread.SurvivalGameStates.Death) && (RSManager.CurState != RSManager.RSState.DeathScreen))
+                if ((FlurryManager.DeathShop) && (MainThread.GetInstance() != null) && (MainThread.GetInstance().SurvivalGameState == MainThread.SurvivalGameStates.Death) && (RSManager.CurState != RSState.DeathScreen))
                 {
                     Flurry.Send("users_shop_lose", null);
                     FlurryManager.DeathShop = false;

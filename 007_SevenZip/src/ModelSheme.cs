@@ -310,7 +310,14 @@ public class ModelSheme : ComponentBase {
 				var clip = new ClipState();
 				clip.name = state.name;
 				clip.length = state.length;
-				var wrap = state.wrapMode != WrapMode.Default ? state.wrapMode : this.anim.wrapMode;
+				// A state left at Default wraps as its clip does, and a clip left at Default as the Animation.
+				var wrap = state.wrapMode;
+				if (wrap == WrapMode.Default && state.clip != null) {
+					wrap = state.clip.wrapMode;
+				}
+				if (wrap == WrapMode.Default) {
+					wrap = this.anim.wrapMode;
+				}
 				clip.loop = wrap == WrapMode.Loop || wrap == WrapMode.PingPong;
 				clip.speed = state.speed;
 				this.clips[clip.name] = clip;

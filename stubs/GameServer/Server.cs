@@ -44,9 +44,9 @@ namespace GameServer
             int i = Array.IndexOf(args, "--port");
             if (i >= 0 && i + 1 < args.Length) port = int.Parse(args[i + 1]);
             Start(port);
-            Console.WriteLine("[game server] listening on http://127.0.0.1:" + port + "/ (Ctrl+C stops)");
+            System.Console.WriteLine("[game server] listening on http://127.0.0.1:" + port + "/ (Ctrl+C stops)");
             var stop = new ManualResetEvent(false);
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            System.Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             stop.WaitOne();
             Stop();
             return 0;
@@ -80,7 +80,7 @@ namespace GameServer
                 try { Answer(context); }
                 catch (Exception e)
                 {
-                    Console.WriteLine("[game server] " + context.Request.Url.AbsolutePath + ": " + e.Message);
+                    System.Console.WriteLine("[game server] " + context.Request.Url.AbsolutePath + ": " + e.Message);
                     context.Response.StatusCode = 400;
                 }
                 finally { context.Response.Close(); }
@@ -225,7 +225,7 @@ namespace GameServer
             {
                 if (rows[i].Player == self) board.playerPosition = i + 1;
                 if (max > 0 && i >= max && rows[i].Player != self) continue;
-                board.records.Add(new LeaderboardRecord
+                board.records.Add(new EvreRio.Net.Protocol.LeaderboardRecord
                 {
                     id = rows[i].Player.Id, name = rows[i].Player.Name, googleId = rows[i].Player.SocialId, position = i + 1,
                     weekTime = Time(rows[i].Week), score = rows[i].Week == null ? 0 : rows[i].Week.Points, lifeTime = Time(rows[i].Life)
