@@ -5,7 +5,6 @@ using System.IO;
 using UnityEngine;
 using EvreRio.Net.Protocol;
 using ObteTix.Net;
-using Time = UnityEngine.Time;
 using DeviceType = EvreRio.Net.Protocol.DeviceType;
 
 /// <summary>
@@ -66,7 +65,7 @@ public partial class Client : MonoBehaviour
 	private string serverUrl;
 	private Signature signature;
 	private CompleteStatusResponse status;
-	private float statusTime;
+	private long serverOffset;
 	private long? previousTimeRecord;
 	private LocationType activeLocationForUI;
 	private readonly Dictionary<Socialization, List<string>> friends = new Dictionary<Socialization, List<string>>();
@@ -101,7 +100,7 @@ public partial class Client : MonoBehaviour
 	public bool SubmitResultSucces { get; private set; }
 
 	/// <summary>
-	/// Set by a status that arrives in another week than the last one seen; cleared by the next leaderboard request.
+	/// Set by a status that arrives in another week than the last one seen; cleared once the leaderboard has opened.
 	/// </summary>
 	public bool IsWeekEnds { get; private set; }
 
@@ -119,7 +118,8 @@ public partial class Client : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Seconds until the weekly boards are reset (Monday 00:00 UTC) by the server's clock; 0 before any status.
+	/// Seconds until the weekly boards are reset (Monday 00:00 UTC) by the server's clock, as far as the last status
+	/// tells it (a kept one gives the device's clock); 0 before any status.
 	/// </summary>
 	public long SecondsToWeekend
 	{
@@ -127,7 +127,7 @@ public partial class Client : MonoBehaviour
 		{
 			if (status == null)
 				return 0;
-			DateTime now = EPOCH.AddMilliseconds(status.serverTime).AddSeconds(Time.realtimeSinceStartup - statusTime);
+			DateTime now = DateTime.UtcNow.AddMilliseconds(serverOffset);
 			return (long)(WeekStart(now).AddDays(7) - now).TotalSeconds;
 		}
 	}
@@ -185,7 +185,6 @@ public partial class Client : MonoBehaviour
 		if (kept.Length > 0)
 		{
 			status = Read<CompleteStatusResponse>(Convert.FromBase64String(kept));
-			statusTime = Time.realtimeSinceStartup;
 		}
 	}
 
@@ -202,8 +201,10 @@ public partial class Client : MonoBehaviour
 	/// </summary>
 	public void NeedUpdateLeaderboard()
 	{
-		IsWeekEnds = false;
-		StartCoroutine(LoadStatus(delegate(bool loaded) { ShowLeaderboard(); }));
+		StartCoroutine(LoadStatus(delegate(bool loaded) {
+			ShowLeaderboard();
+			IsWeekEnds = false;
+		}));
 	}
 
 	/// <summary>
@@ -416,7 +417,7 @@ public partial class Client : MonoBehaviour
 			return false;
 		}
 		status = reply;
-		statusTime = Time.realtimeSinceStartup;
+		serverOffset = reply.serverTime - (long)(DateTime.UtcNow - EPOCH).TotalMilliseconds;
 		Keep();
 		string week = WeekStart(EPOCH.AddMilliseconds(reply.serverTime)).ToString("yyyy-MM-dd");
 		string lastWeek = PlayerPrefsWrapper.GetString(WEEK_KEY, string.Empty);
@@ -453,7 +454,7 @@ public partial class Client : MonoBehaviour
 			info.googleId = record.googleId;
 			info.fbId = record.facebookId;
 			info.gcId = record.gamecenterId;
-			info.Type = HighscoreType.Google;
+			info.Type = string.IsNullOrEmpty(record.facebookId) ? HighscoreType.Google : HighscoreType.Facebook;
 			info.MillisecondsRunning = record.weekTime;
 			info.MillisecondsRunningBest = record.lifeTime;
 			info.position = record.position;
