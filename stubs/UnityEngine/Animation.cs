@@ -71,7 +71,7 @@ namespace UnityEngine
         }
         public float normalizedTime { get { return length == 0f ? 0f : time / length; } set { time = value * length; } }
 
-        internal WrapMode EffectiveWrap { get { return wrapMode != WrapMode.Default ? wrapMode : animation != null ? animation.wrapMode : WrapMode.Once; } }
+        internal WrapMode EffectiveWrap { get { return wrapMode != WrapMode.Default ? wrapMode : clip != null && clip.wrapMode != WrapMode.Default ? clip.wrapMode : animation != null ? animation.wrapMode : WrapMode.Once; } }
         internal bool Playing
         {
             get
