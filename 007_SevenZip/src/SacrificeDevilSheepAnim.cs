@@ -1,5 +1,4 @@
 using UnityEngine;
-using FM2_Interfaces;
 
 public class SacrificeDevilSheepAnim : PlayObject, IAnimEventListener
 {

@@ -1,4 +1,3 @@
-using EvreRio.Net.Model;
 using EvreRio.Net.Protocol;
 using System;
 using UnityEngine;
