@@ -24,7 +24,7 @@ public class Bonus : PlayObject
 	private static readonly List<Bonus> activeBonuses = new List<Bonus>();
 
 	/// <summary>
-	/// Pulses a second in the last seconds: a half-second beat, big then normal.
+	/// In its last seconds the bonus beats: a quarter of a second big, a quarter normal.
 	/// </summary>
 	private const float PULSE_BEAT = 0.25f;
 

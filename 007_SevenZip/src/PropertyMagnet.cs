@@ -15,7 +15,7 @@ public class PropertyMagnet : ComponentBase
 
 	private void UpdateBonus(Bonus bonus, Vector2 sPos)
 	{
-		if(bonus != null && bonus.Visual != null && bonus.gameObject.active && bonus.State == Bonus.BonusState.NONE)
+		if(bonus != null && bonus.Visual != null && bonus.gameObject.active && bonus.State == Bonus.States.NONE)
 		{
 			Vector2 pos = bonus.Visual.transform.position;
 			Vector2 dir = sPos - pos;
