@@ -533,7 +533,7 @@ public class Cmp_GermesControl : ComponentBase
 
                     sheepHitImpulse = MathUtil.Lerp(sheepHitImpulse, Vector3.zero, dt * 2);
 
-                    if (this.State == GermesState.CatchFly)
+                    if (State == GermesState.CatchFly)
                     {//также отсылаем дистанцию (по проучаю как очки)
                         float distanceToPlayer = nextPos.x - playerPos.x;
                         // Compared as whole metres, so an event is sent only when the integer

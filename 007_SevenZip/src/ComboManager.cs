@@ -51,9 +51,11 @@ public class ComboManager
 			return;
 		}
 
-		if (combo == null || !combo.gameObject.active)
+		// The counter is put up where the location has one.
+		PlayObjectStorage storage = PlayObjectStorage.GetInstance();
+		if ((combo == null || !combo.gameObject.active) && storage.IsOnLocation(Constants.EFFECT_COMBO))
 		{
-			combo = PlayObjectStorage.GetInstance().CreatePlayObjectByName(Constants.EFFECT_COMBO, Vector3.zero, Quaternion.identity, Camera.mainCamera.transform) as Combo;
+			combo = storage.CreatePlayObjectByName(Constants.EFFECT_COMBO, Vector3.zero, Quaternion.identity, Camera.mainCamera.transform) as Combo;
 		}
 		if (combo != null)
 		{

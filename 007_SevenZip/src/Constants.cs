@@ -353,7 +353,9 @@ public class Constants
         POWERLIFTER,
         ROPERS,
         BULLMAN,
-        HERMES
+        HERMES,
+        ALL,
+        UNKNOWN
     }
 
     /// <summary>

@@ -587,7 +587,7 @@ public class ElsarexAndroidPlugin : MonoBehaviour {
         // would be filled with nulls.
         if (PlayGameServices.getLocalPlayerInfo() == null || PlayGameServices.getLocalPlayerInfo().playerId == null)
         {
-            PopupPaperSoftSimple.BuildSimpleWithTitle("Google Play Games error", "Unknown google player id", PopupButtonTamplate.OK);
+            PopupPaperSoftSimple.BuildSimpleWithTitle("Google Play Games error", "Unknown google player id", PopupButtonTamplate.OK, null);
             return;
         }
 

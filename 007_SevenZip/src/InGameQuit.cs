@@ -47,7 +47,7 @@ public class InGameQuit : BoxButton
         LocationType nextLocation = LocationManager.NextLocation(LocationManager.GetLastChoosedLocation());
         // Shows the "new" badge while the next location is still closed and its played flag in
         // prefs is 0 or missing.
-        if (LocationManager.GetState(nextLocation) == Constants.State.Closed && PlayerPrefsWrapper.GetInt("SH_PLAYED_LOCATION_" + (int)nextLocation, 0) == 0) {
+        if (LocationManager.GetState(nextLocation) == LocationManager.State.Locked && PlayerPrefsWrapper.GetInt("SH_PLAYED_LOCATION_" + (int)nextLocation, 0) == 0) {
             BadgeVisible = true;
         }
         else {

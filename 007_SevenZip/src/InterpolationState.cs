@@ -10,5 +10,15 @@ public enum InterpolationState
     Hide,
 
     /// <summary> Зациклить бесконечную интерполяцию. </summary>
-    Loop
+    Loop,
+
+    End,
+
+    Normal,
+
+    ShowDown,
+
+    HideDown,
+
+    FullVisible
 }

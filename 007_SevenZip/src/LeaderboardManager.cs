@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using CommonProtocol;
-using ContentProtocol;
 
 
 /// <summary>
@@ -158,7 +156,7 @@ public class LeaderboardManager : MonoBehaviour, IInterpolationListener {
         }
     }
 
-    public void SetInterpolatorSpeed(float speed)
+    public void SetInterpolatorSpeed(float speed = 2f)
     {
         if (inter != null)
         {

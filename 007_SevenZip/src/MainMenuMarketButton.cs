@@ -32,7 +32,7 @@ public class MainMenuMarketButton : BoxButton, MarketVisualModel.MarketPlaceBadg
 		// The hand only plays while the more-buttons panel is open.
 		if (MainMenuShowMoreButton.OpenedStatic)
 		{
-			MarketHandButton.PlayActiveHand(false, (int)MarketHandButton.ePointingLocation.SHOP);
+			MarketHandButton.PlayActiveHand(false, 4);
 		}
 		
 		// Clears any z hold left by a hand animation that never ended.

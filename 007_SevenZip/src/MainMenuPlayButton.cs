@@ -348,7 +348,7 @@ public class MainMenuPlayButton : BoxButton, IAnimEventListener
                         MainMenuStats.LastLevelPack = 0;
                         // The analytics event is sent only once, because the flag is cleared after
                         // sending.
-                        if (location == LocationType.Alpine && FlurryManager.PlayAplhine)
+                        if (location == LocationType.Stadion && FlurryManager.PlayAplhine)
                         {
                             Flurry.Send("users_play_button");
                             FlurryManager.PlayAplhine = false;

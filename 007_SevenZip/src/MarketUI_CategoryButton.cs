@@ -63,13 +63,13 @@ public class MarketUI_CategoryButton : MonoBehaviour
 	
 	private int GetActiveIndex()
 	{
-		return frontSprite.atlas.GetIndexByName((type ==MarketUI_Pages.PagesCategoryType.BACKPACK) 	? tex_heart_active :
+		return frontSprite.atlas.GetIndexByName((type ==MarketUI_Pages.PagesCategoryType.HEART) 	? tex_heart_active :
 												(type ==MarketUI_Pages.PagesCategoryType.HELMET) 	? tex_helmet_active : tex_purse_active);
 	}
 	
 	private int GetNotActiveIndex()
 	{
-		return frontSprite.atlas.GetIndexByName((type ==MarketUI_Pages.PagesCategoryType.BACKPACK) 	? tex_heart_inactive :
+		return frontSprite.atlas.GetIndexByName((type ==MarketUI_Pages.PagesCategoryType.HEART) 	? tex_heart_inactive :
 												(type ==MarketUI_Pages.PagesCategoryType.HELMET) 	? tex_helmet_inactive : tex_purse_inactive);
 	}
 	

@@ -22,7 +22,7 @@ public class MarketUI_CategoryTitle : MonoBehaviour
 		Vector3 fontPosition = titleFont.transform.localPosition;
 		// The BACKPACK category has the power-ups title. Any type other than BACKPACK or HELMET
 		// falls through to the coins title.
-		if (categoryType == MarketUI_Pages.PagesCategoryType.BACKPACK)
+		if (categoryType == MarketUI_Pages.PagesCategoryType.HEART)
 		{
 			titleFont.text = powerups_text;
 			fontPosition.y = powerups_y;

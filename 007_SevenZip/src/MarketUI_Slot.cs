@@ -141,7 +141,7 @@ public class MarketUI_Slot : MonoBehaviour
 	{
 		if (this.fm_item != null)
 		{
-			this.itemInfo.SetInfo(this.fm_item.Title, this.fm_item.Description, this.fm_item.PurchasedCount(), (this.fm_item.canBuyMoreThanOne && this.fm_item.priceType == FM_Item.PriceType.IN_GAME) ? this.fm_item.maximumPurchase : 1, false, true);
+			this.itemInfo.SetInfo(this.fm_item.Title, this.fm_item.Description, this.fm_item.PurchasedCount(), (this.fm_item.canBuyMoreThanOne && this.fm_item.priceType == FM_Item.PriceType.GAME_GOLD) ? this.fm_item.maximumPurchase : 1, false, true);
 			this.buyButton.SetFM_Item(this.fm_item);
 			if (soundEnabled)
 			{

@@ -43,7 +43,7 @@ public class MegaCoin : PlayObject
 		this.gameInfo.AddCoin(10);
 		this.gameInfo.AddMegaCoinCollision();
 		this.storage.DeactivatePlayObject(this);
-		ParticleEffectManager.EmitParticle(this.pEffect, (float)this.pEffCount, this.self.position);
+		ParticleEffectManager.EmitParticle(this.pEffect, this.pEffCount, this.self.position);
 		this.player.PlayFolder(ObjectsSourcesStorage.Instance.AudioSourceCoin, MegaCoin.soundSuperCoinTake, QueueType.NotEnqueueForce);
 		if (this.needApplause)
 		{

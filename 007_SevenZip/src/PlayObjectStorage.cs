@@ -158,7 +158,7 @@ public class PlayObjectStorage : MonoBehaviour,
 				var plo = Instantiate(po, v, Quaternion.identity) as PlayObject;
 				var plt = plo.transform;
 				plt.position = v;
-				plo.InitializeWithComponents();
+				plo.InitializeWithComponents(true);
 				poList[c] = plo;
 			}
 

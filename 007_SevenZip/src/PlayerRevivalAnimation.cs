@@ -84,7 +84,7 @@ public class PlayerRevivalAnimation : PlayObject, IAnimEventListener
 					PlayObject p = CreatePlayer();
 					if (p != null)
 					{
-						(p as Player).FallInHole();
+						(p as Player).FallInHole(true, false);
 					}
 					break;
 			}			

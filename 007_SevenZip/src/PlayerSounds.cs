@@ -426,7 +426,7 @@ public class PlayerSounds : ComponentBase, IPlayer, IPlayerHeadListener
         {
             SoundsPlayer.Instance.EraseQueue(
                 PlayerSourcesStorage.Instance.AudioSourceReplic,
-                kill: true
+                stopPlaying: true
                 );
         }
     }

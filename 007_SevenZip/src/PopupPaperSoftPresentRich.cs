@@ -324,7 +324,7 @@ public class PopupPaperSoftPresentRich : PopupPaperSoftPresent
         var transform = new GameObject("Place").transform;
         switch (type)
         {
-            case WindowType.Daily:
+            case WindowType.Daily: {
                 Transform go;
                 // Only days 1 to 5 have their own sprite; any other day falls back to the day-1
                 // sprite.
@@ -338,7 +338,7 @@ public class PopupPaperSoftPresentRich : PopupPaperSoftPresent
                     go = ((GameObject)Instantiate(spriteDayNum[0])).transform;
                     go.parent = transform;
                 }
-                go.localPosition = Vector3.zero; break;
+                go.localPosition = Vector3.zero; break; }
             case WindowType.Place:
                 switch (place)
                 {

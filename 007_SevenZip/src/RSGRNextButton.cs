@@ -149,7 +149,7 @@ public class RSGRNextButton : BoxButton
                                     // The retry result is not checked here; pressing Next again
                                     // shows the popup again if it still failed.
                                     waitSubmitDelay = 5f;
-                                    PopupManager.ShowWaitScreen(string.Empty, CanCloseSubmitWaitScreen);
+                                    PopupManager.ShowWaitScreen(string.Empty, CanCloseSubmitWaitScreen, null);
                                 }
                             }
                         }

@@ -91,7 +91,7 @@ public class RSQuitButton : BoxButton
         LocationType next = LocationManager.NextLocation(LocationManager.GetLastChoosedLocation());
         // The badge shows only for an available next location whose played flag is still zero in
         // prefs.
-        if (LocationManager.GetState(next) == LocationManager.State.Avaliable && PlayerPrefsWrapper.GetInt("SH_PLAYED_LOCATION_" + (int)next) == 0)
+        if (LocationManager.GetState(next) == LocationManager.State.Unlocked && PlayerPrefsWrapper.GetInt("SH_PLAYED_LOCATION_" + (int)next) == 0)
             BadgeVisible = true;
         else
             BadgeVisible = false;

@@ -1,4 +1,3 @@
-using Obtavio;
 using System;
 using UnityEngine;
 using Random = UnityEngine.Random;

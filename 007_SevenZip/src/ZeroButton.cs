@@ -17,9 +17,9 @@ public class ZeroButton : BoxButton
 		// When open is set, marks every level done with 3 stars and sets pack ALL to 0, 0;
 		// otherwise wipes all saved prefs.
 		if (open) {
-			foreach(LevelPack levelPack in System.Enum.GetValues( typeof(LevelPack)))
+			foreach(Constants.LevelPack levelPack in System.Enum.GetValues( typeof(Constants.LevelPack)))
 		    {
-		        if(levelPack == LevelPack.ALL){
+		        if(levelPack == Constants.LevelPack.ALL){
 		            LevelLoader.Instance.SetLevelProgress(levelPack, 0, 0);
 		        }
 		        else if (LevelPackManager.Instance[levelPack] != null) {
@@ -40,9 +40,9 @@ public class ZeroButton : BoxButton
 	/// Same as the open branch of Click but with 1 star, and no reload.
 	/// </summary>
 	public static void Open1Star() {
-		foreach(LevelPack levelPack in System.Enum.GetValues( typeof(LevelPack)))
+		foreach(Constants.LevelPack levelPack in System.Enum.GetValues( typeof(Constants.LevelPack)))
 	    {
-	        if(levelPack == LevelPack.ALL){
+	        if(levelPack == Constants.LevelPack.ALL){
 	            LevelLoader.Instance.SetLevelProgress(levelPack, 0, 0);
 	        }
 	        else if (LevelPackManager.Instance[levelPack] != null) {

@@ -40,6 +40,17 @@ public class iCloudMenu : MonoBehaviour {
 		}
 	}
 
+	public void Show() {
+		foreach (exPlane plane in this.GetComponentsInChildren<exPlane>()) {
+			plane.enabled = true;
+		}
+
+		enablerButton.Show();
+		resetButton.Show();
+		cancelButton.Show();
+		pushButton.Show();
+	}
+
 	private void Awake() {
 		Instance = this;
 

@@ -28,7 +28,7 @@ namespace Game.Tests
             profile.locationProgress.Add(new LocationProgress { location = Location.GLOBAL, highscoreLifetime = 900, runtimeLifetime = 120000L });
             profile.locationProgress.Add(new LocationProgress { location = Location.LOCAL, highscoreWeekly = 450, runtimeWeekly = 30000L });
             var leaderboard = new CLeaderboard { response = ResponseCodes.OK, locationId = 1, playerPosition = 7 };
-            leaderboard.records.Add(new LeaderboardRecord { id = 9, name = "zeus", score = 800, position = 1 });
+            leaderboard.records.Add(new EvreRio.Net.Protocol.LeaderboardRecord { id = 9, name = "zeus", score = 800, position = 1 });
             var message = new CompleteStatusResponse { responseCode = ResponseCodes.OK, userProfile = profile, serverTime = 1400000000L, serverVersion = "1.4" };
             message.friendsLeaderboards.Add(leaderboard);
 
