@@ -46,7 +46,7 @@ public class AchievementsListener : IMainThread
 		}
 	}
 
-	public static double GetProgress(string achievementId)
+	private static double GetProgress(string achievementId)
 	{
 		return PlayerPrefsWrapper.GetFloat(PREFS_PREFIX + achievementId, 0f);
 	}

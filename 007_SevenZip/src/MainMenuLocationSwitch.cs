@@ -82,6 +82,15 @@ public class MainMenuLocationSwitch : MonoBehaviour
 		}
 		target = (int)location;
 		position = target;
+		DataTransporter.SetData(DataTransKey.NextLocation, location);
+	}
+
+	/// <summary>
+	/// The play button follows the chosen location from now on.
+	/// </summary>
+	private void Start()
+	{
+		MainMenuPlayButton.UpdateButtonStage();
 	}
 
 	private void OnDestroy()

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The run: a combo pays its coins, a bonus lives its time, helmets and power-ups change what the run reads.</summary>
+    /// <summary>The run: a combo pays its coins, a bonus lives its time, helmets and power-ups change what the run reads,
+    /// the ground goes on.</summary>
     public class RunTests : EngineTest
     {
         public override void Dispose()
@@ -59,6 +60,12 @@ namespace Game.Tests
         {
             var mainThread = Root("MainThread", typeof(MainThread)).GetComponent<MainThread>();
             mainThread.enabled = false;
+        }
+
+        /// <summary>Runs the frames of that many seconds of the run.</summary>
+        private static void Seconds(float seconds)
+        {
+            Frames(Mathf.CeilToInt(seconds / EngineHost.FrameTime));
         }
 
         private static T AddChild<T>(GameObject parent, string name) where T : Component
@@ -168,15 +175,15 @@ namespace Game.Tests
             Assert.Equal(Bonus.States.Activated, bonus.State);
 
             // Ten seconds: still on just before, off after.
-            Frames(290);
+            Seconds(9.6f);
             Assert.Equal(Bonus.States.Activated, bonus.State);
-            Frames(20);
+            Seconds(0.7f);
             Assert.Equal(Bonus.States.FlyOut, bonus.State);
             Assert.False(PropertiesResolverMagnet.ValueUseTotal);
             Assert.True(bonus.gameObject.active);
 
             // The visual flies away, then the bonus is back in the storage, ready to be made again.
-            Frames(150);
+            Seconds(5f);
             Assert.False(bonus.gameObject.active);
             Assert.Equal(Bonus.States.NONE, bonus.State);
             Assert.True(storage.ObjectIsActive("_obstacles/bonusMagnet"));
@@ -189,7 +196,7 @@ namespace Game.Tests
             Frames(1);
             var bonus = (BonusMagnet)storage.CreatePlayObjectByName("_obstacles/bonusMagnet", Vector3.zero, Quaternion.identity, null, true);
             bonus.OnCollected();
-            Frames(30);
+            Seconds(1f);
 
             Bonus.ForceDeactivate(false);
 
@@ -199,21 +206,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATimeHelmetOrPowerUpLengthensTheBonus()
+        public void TimeHelmetsLengthenTheBonus()
         {
             PlayObjectStorage storage = RunScene(BonusPrefab<BonusMagnet>("bonusMagnet"));
+            // The chrononaut's helmet stretches every bonus by a fifth; the X helmet, when it picks the magnet, adds half
+            // to the magnet's time.
+            Root("Helmet", typeof(HelmetChrononaut));
+            PropertiesResolverMagnet.ValueActiveTimeBonusIncreasePersent = 50f;
             Frames(1);
             var bonus = (BonusMagnet)storage.CreatePlayObjectByName("_obstacles/bonusMagnet", Vector3.zero, Quaternion.identity, null, true);
-            // The helmet of the magnet's time adds half; the chrononaut's multiplier stretches every bonus.
-            PropertiesResolverMagnet.ValueActiveTimeBonusIncreasePersent = 50f;
-            Bonus.bonusTimeMultiplier = 2f;
 
             bonus.OnCollected();
 
-            // 10 seconds × 2 × 1.5 = 30 seconds.
-            Frames(30 * 29);
+            // 10 seconds × 1.2 × 1.5 = 18 seconds.
+            Seconds(17.5f);
             Assert.Equal(Bonus.States.Activated, bonus.State);
-            Frames(60);
+            Seconds(1f);
             Assert.Equal(Bonus.States.FlyOut, bonus.State);
         }
 
@@ -237,11 +245,11 @@ namespace Game.Tests
             Assert.Equal(0, info.AdditionalLifes);
 
             // A shield whose time runs out unhit takes its life back.
-            Frames(150);
+            Seconds(5f);
             var next = (BonusShield)storage.CreatePlayObjectByName("_obstacles/bonusShield", Vector3.zero, Quaternion.identity, null, true);
             next.OnCollected();
             Assert.Equal(1, info.AdditionalLifes);
-            Frames(310);
+            Seconds(10.5f);
             Assert.Equal(Bonus.States.FlyOut, next.State);
             Assert.Equal(0, info.AdditionalLifes);
         }
@@ -288,6 +296,48 @@ namespace Game.Tests
 
             PropertiesResolverLevitation.ValueIsPlayerSheepRider = true;
             Assert.Equal(0f, PropertiesResolverLevitation.ValuePowerTotal);
+        }
+
+        [Fact]
+        public void TheGroundLaysThePartsLeftBehindAheadAgainWholeAndEdgeToEdge()
+        {
+            Camera camera = AddCamera("Main Camera", "MainCamera", new Vector3(0f, 5f, -10f));
+            var root = new GameObject("Ground");
+            root.SetActive(false);
+            var parts = new GroundPart[3];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                var part = new GameObject("Part" + i);
+                part.tag = "Ground";
+                part.transform.parent = root.transform;
+                part.transform.position = new Vector3(20f * i, -1f, 0f);
+                part.AddComponent<BoxCollider>().size = new Vector3(20f, 2f, 1f);
+                parts[i] = part.AddComponent<GroundPart>();
+            }
+            root.AddComponent<Ground>();
+            root.SetActive(true);
+            Ground ground = Ground.GetInstance();
+            Assert.Equal(0f, ground.GetHeighGround());
+            Assert.Same(parts[1], parts[0].right);
+            Assert.Same(parts[0], parts[2].right);
+
+            // A hole cut the first part short.
+            parts[0].selfCollider.size = new Vector3(12f, 2f, 1f);
+            Frames(1);
+            Assert.Equal(0f, parts[0].transform.position.x);
+
+            // The camera ran on: the parts it left behind are laid after the last one, whole again.
+            camera.transform.position = new Vector3(60f, 5f, -10f);
+            Frames(1);
+            float leftRange = ground.GetDeactivateObjectsLeftRange();
+            Assert.Equal(60f, parts[0].transform.position.x, 3);
+            Assert.Equal(20f, parts[0].selfCollider.size.x);
+            Assert.Equal(80f, parts[1].transform.position.x, 3);
+            foreach (GroundPart part in parts)
+                Assert.True(part.Right >= leftRange);
+            Assert.Same(parts[0], parts[2].right);
+            Assert.Same(parts[1], parts[0].right);
+            Assert.Same(parts[2], parts[1].right);
         }
     }
 }
