@@ -91,6 +91,7 @@ namespace UnityEngine
             base.ResetForClone();
             started = false;
             coroutines = new List<Coroutine>();
+            EngineHost.KeepSerializedOnly(this);
         }
 
         internal override void DestroyComponent(bool wasActive)

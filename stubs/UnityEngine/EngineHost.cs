@@ -170,6 +170,29 @@ namespace UnityEngine
                     if (value != null) f.SetValue(component, value);
                 }
         }
+        /// <summary>
+        /// A clone of a script, as the engine's Instantiate makes it: the serialized fields are copied (a list or array
+        /// as a copy of its own), the others keep the values a new instance starts with.
+        /// </summary>
+        internal static void KeepSerializedOnly(MonoBehaviour clone)
+        {
+            object fresh = null;
+            for (Type t = clone.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+                    object value = f.GetValue(clone);
+                    if (serialized)
+                    {
+                        if (value is Array) f.SetValue(clone, ((Array)value).Clone());
+                        else if (value != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(clone, Activator.CreateInstance(f.FieldType, value));
+                        continue;
+                    }
+                    if (fresh == null) fresh = Activator.CreateInstance(clone.GetType(), true);
+                    f.SetValue(clone, f.GetValue(fresh));
+                }
+        }
+
         private static object DefaultFor(Type type)
         {
             if (type == typeof(string)) return "";
