@@ -191,12 +191,16 @@ public abstract class FM2_PowerUpBase : MonoBehaviour
 
 	/// <summary>
 	/// A store item goes to the billing, which answers later through PurchaseComplete or
-	/// PurchaseFailed; a coin item is answered at once.
+	/// PurchaseFailed (the store is asked for the product first if it hasn't been); a coin item is
+	/// answered at once.
 	/// </summary>
 	public void TryPurchase()
 	{
 		if (!string.IsNullOrEmpty(appStore.ID))
 		{
+			if (!InAppPurchase.IsProductsReceived)
+				InAppPurchase.ReceiveItemsInfo(new AppStoreItem[] { appStore });
+
 			_purchasedItem = this;
 			InAppPurchase.Buy(this, appStore.ID, PurchaseComplete, nonConsumable);
 			return;

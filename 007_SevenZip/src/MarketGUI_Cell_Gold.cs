@@ -32,7 +32,12 @@ public class MarketGUI_Cell_Gold : MarketCell
 		this.icon = icon;
 		icon.name += " (icon)";
 
-		AddItem (icon.gameObject, new Vector3 (0f, 1.55f, 0f));
+		Bounds iconBounds = icon.GetComponent<MeshFilter>().sharedMesh.bounds;
+
+		// The same place as the upgrade cells' icons: the mesh bottom near 1.55 above the cell
+		// origin.
+		AddItem (icon.gameObject,
+			new Vector3 (0f, 1.55f + (iconBounds.size.y * 0.5f - iconBounds.center.y), 0f));
 
 		SetState (false);
 		SetItemActionState (MarketCellItemActionStates.Hidden);

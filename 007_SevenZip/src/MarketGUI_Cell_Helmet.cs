@@ -24,7 +24,8 @@ public class MarketGUI_Cell_Helmet : MarketCell
 
 		GameObject icon = item.BuildUIIcon ();
 		icon.name += " (icon)";
-		AddItem (icon, new Vector3 (0f, 1.55f, 0f));
+		// The helmet stands on the same line as the other pages' icons, in front of the board.
+		AddItem (icon, new Vector3 (0f, 1.55f, -0.5f) + icon.GetComponent<OutfitItem> ().GetSnapPos (TextAnchor.LowerCenter));
 
 		SetState (false);
 		SetItemActionState (MarketCellItemActionStates.Hidden);

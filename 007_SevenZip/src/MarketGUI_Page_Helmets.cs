@@ -13,14 +13,12 @@ public class MarketGUI_Page_Helmets : MarketGUI_Page
 	protected override void CreateCells ()
 	{
 		OutfitItem[] helmets = OutfitManager.GetAllItemsPrefab ()[OutfitType.HELMET];
-		float z = 0.15f;
 		int x = 0;
 		int y = 0;
 
 		for (int i = 0; i < helmets.Length; i ++)
 		{
 			MarketGUI_Cell_Helmet cell = new MarketGUI_Cell_Helmet (x, y, helmets[i]);
-			cell.Container.transform.Translate (0f, 0f, -z);
 			cells.Add (cell);
 			items.Add (cell.Container);
 			itemsT.Add (cell.Container.transform);
@@ -35,7 +33,7 @@ public class MarketGUI_Page_Helmets : MarketGUI_Page
 	}
 
 	/// <summary>
-	/// Selects the helmet with that name when the page shows.
+	/// Selects the helmet with that name, scrolled into view, when the page shows.
 	/// </summary>
 	public static void ShowNamed (string outfitName)
 	{
@@ -56,6 +54,7 @@ public class MarketGUI_Page_Helmets : MarketGUI_Page
 				if (((MarketGUI_Cell_Helmet)cell).Item.outfitName == name)
 				{
 					MarketGUI_Scroll.Instance.CellTap (index, false);
+					MarketGUI_Scroll.Instance.ManualSelect (index);
 					break;
 				}
 				index ++;

@@ -15,7 +15,6 @@ public class MissionStar : MonoBehaviour
 	private float flyTime = 0.5f;
 
 	private Transform selfTransform;
-	private bool isVisible = true;
 
 	private bool flying = false;
 	private float delay;
@@ -37,19 +36,18 @@ public class MissionStar : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The star's object is on or off (the panel turns its places off with everything in them).
+	/// </summary>
 	public bool IsVisible
 	{
 		get
 		{
-			return isVisible;
+			return gameObject.active;
 		}
 		set
 		{
-			isVisible = value;
-			foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
-			{
-				r.enabled = value;
-			}
+			gameObject.SetActiveRecursively(value);
 		}
 	}
 
@@ -60,8 +58,8 @@ public class MissionStar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After the delay the star takes the place of the icon's star (which hides) and flies back to
-	/// where it stands now; onArrived is called there.
+	/// The star shows over the icon's star, and after the delay the icon's star hides and this one
+	/// flies back to where it stands now; onArrived is called there.
 	/// </summary>
 	public void StartMoveFromIconToPanel(MissionStar iconStar, Action onArrived, float delay, int slotId)
 	{
@@ -71,7 +69,8 @@ public class MissionStar : MonoBehaviour
 		this.hideOnArrival = false;
 		this.soundIndex = slotId;
 		StartFly(onArrived, delay);
-		IsVisible = false;
+		IsVisible = true;
+		SelfTransform.position = from;
 	}
 
 	/// <summary>
@@ -110,12 +109,10 @@ public class MissionStar : MonoBehaviour
 				return;
 		}
 
-		if (time == 0f)
+		if (time == 0f && starToHide != null)
 		{
-			if (starToHide != null)
-				starToHide.IsVisible = false;
-			SelfTransform.position = from;
-			IsVisible = true;
+			starToHide.IsVisible = false;
+			starToHide = null;
 		}
 
 		time += deltaTime;

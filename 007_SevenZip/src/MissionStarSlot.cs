@@ -21,10 +21,7 @@ public class MissionStarSlot : MonoBehaviour
 	{
 		set
 		{
-			foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
-			{
-				r.enabled = value;
-			}
+			gameObject.active = value;
 		}
 	}
 }

@@ -5,19 +5,18 @@ namespace GameHost
 {
     public static partial class Scenes
     {
-        /// <summary>Size, in mesh units, of the plain sprites standing in for the menu's art.</summary>
-        private const float ButtonSize = 64f;
-
         private static void MainMenu()
         {
             // The interface camera first: the scripts below look it up as they wake.
-            UICamera();
+            Camera ui = UICamera();
             // The button listener next, so that its Update runs before the scripts that ask it whether a touch is on a button.
             Root("BoxButtonListener", typeof(BoxButtonListener));
             ResourceManagers(typeof(SoundsManager));
             // The sound player and the platform plug-in, which the code finds in each scene.
             Root("SoundsPlayer", typeof(SoundsPlayer));
             Root("ElsarexAndroidPlugin", typeof(ElsarexAndroidPlugin));
+            Market(ui);
+            Leaderboard();
             ICloudMenu();
             Root("MainMenuLocationSwitch", typeof(MainMenuLocationSwitch));
             MainMenuBackground();
@@ -37,15 +36,16 @@ namespace GameHost
             Component push = CloudButton(panel, "pushButton", typeof(iCloudPushButton));
             exSpriteFont headText = Font(panel, "headText"), text = Font(panel, "text");
             // The panel's Awake reads the buttons' sizes, which their own Awake takes from their sprites.
-            WakeChildrenFirst(panel);
-            var menu = panel.AddComponent<iCloudMenu>();
-            EngineHost.FillSerializedDefaults(menu);
-            Set(menu, "enablerButton", enabler);
-            Set(menu, "resetButton", reset);
-            Set(menu, "cancelButton", cancel);
-            Set(menu, "pushButton", push);
-            Set(menu, "headText", headText);
-            Set(menu, "text", text);
+            AfterChildren(panel, () =>
+            {
+                var menu = Add<iCloudMenu>(panel);
+                Set(menu, "enablerButton", enabler);
+                Set(menu, "resetButton", reset);
+                Set(menu, "cancelButton", cancel);
+                Set(menu, "pushButton", push);
+                Set(menu, "headText", headText);
+                Set(menu, "text", text);
+            });
         }
 
         /// <summary>A cloud panel button: its own sprite is the stretched centre, with the two caps and its text as children.</summary>
@@ -66,9 +66,19 @@ namespace GameHost
         {
             GameObject bg = Root("MainMenuBackground");
             Sprite(bg, Screen.width, Screen.height);
-            MenuButton(bg, "MusicButton", typeof(MainMenuMusicButton), new Vector3(-6f, 3.5f, -1f), "music_gold", "music_gold_pushed");
-            MenuButton(bg, "SoundButton", typeof(MainMenuSoundButton), new Vector3(-4.5f, 3.5f, -1f), "sound_gold", "sound_gold_pushed");
-            Add(bg, new[] { typeof(MainMenuBackground) });
+            var music = MenuButton(bg, "MusicButton", typeof(MainMenuMusicButton), new Vector3(-6f, 3.5f, -1f), "music_gold", "music_gold_pushed");
+            var sound = MenuButton(bg, "SoundButton", typeof(MainMenuSoundButton), new Vector3(-4.5f, 3.5f, -1f), "sound_gold", "sound_gold_pushed");
+            var market = (MainMenuMarketButton)MenuButton(bg, "MarketButton", typeof(MainMenuMarketButton), new Vector3(6f, -3.5f, -1f), "market", "matket_pushed");
+            Set(market, "mdButtonHand", MarketHand());
+            // The hero drawn on the background, whose model it shows and stops with the screen.
+            GameObject hero = Child(bg, "Persey");
+            var anim = Add<MenuBgAnim>(hero);
+            Set(anim, "persey", Model(Child(hero, "model")));
+            var screen = Add<MainMenuBackground>(bg);
+            Set(screen, "anim", anim);
+            Set(screen, "musicButton", music);
+            Set(screen, "soundButton", sound);
+            Set(screen, "marketButton", market);
         }
 
         private static Component MenuButton(GameObject parent, string name, System.Type type, Vector3 localPosition, params string[] sprites)
@@ -89,10 +99,8 @@ namespace GameHost
         {
             GameObject go = Root("MainMenuPlayButton");
             go.transform.position = new Vector3(0f, -3.15f, -1f);
-            Child(go, "buttonPoint");
-            ModelSheme scheme = Model(go, 0f);
-            Set(scheme, "objectNames", new[] { "buttonPoint" });
-            ModelSheme button = Model(Child(go, "button"), 0.5f,
+            Model(go, new[] { "buttonPoint" }, new string[0]);
+            ModelSheme button = Model(Child(go, "button"),
                 "tap", "click", "out", "pulse", "switch2Down", "hidePlay", "showPlay",
                 "tapDown", "clickDown", "outDown", "pulseDown", "switch2Play", "hideDown", "showDown");
             var play = go.AddComponent<MainMenuPlayButton>();

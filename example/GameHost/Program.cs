@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameHost
@@ -98,14 +99,13 @@ namespace GameHost
                 HostInput.Tap(Point);
                 return;
             }
-            BoxButton button = Find(Button);
+            Vector3 world;
+            Component button = Find(Button, out world);
             if (button == null)
             {
                 System.Console.WriteLine("[press] frame " + Frame + ": no button " + Button + " in scene " + Application.loadedLevelName);
                 return;
             }
-            // The middle of the button's hit box, through the camera the button listener turns the pointer with.
-            Vector3 world = button.transform.position + new Vector3(button.offset_x + button.width / 2f, button.offset_y + button.height / 2f, 0f);
             Camera cam = ListenerCamera();
             if (cam == null)
             {
@@ -118,15 +118,34 @@ namespace GameHost
             HostInput.Tap(point);
         }
 
-        private static BoxButton Find(string name)
+        /// <summary>
+        /// A BoxButton by its class or GameObject name, and the middle of its hit box; else a popup's button by its
+        /// label (e.g. "Yes"), and the middle of its bounds.
+        /// </summary>
+        private static Component Find(string name, out Vector3 world)
         {
             BoxButton byObject = null;
             foreach (BoxButton b in UnityEngine.Object.FindObjectsOfType(typeof(BoxButton)))
             {
-                if (b.GetType().Name == name) return b;
+                if (b.GetType().Name == name) { byObject = b; break; }
                 if (byObject == null && b.gameObject.name == name) byObject = b;
             }
-            return byObject;
+            if (byObject != null)
+            {
+                world = byObject.transform.position + new Vector3(byObject.offset_x + byObject.width / 2f, byObject.offset_y + byObject.height / 2f, 0f);
+                return byObject;
+            }
+            FieldInfo id = typeof(PopupButtonAutoClick).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo offset = typeof(PopupButton).GetField("boundOffset", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (PopupButtonAutoClick b in UnityEngine.Object.FindObjectsOfType(typeof(PopupButtonAutoClick)))
+                if ((string)id.GetValue(b) == name)
+                {
+                    var o = (Vector2)offset.GetValue(b);
+                    world = b.transform.position + new Vector3(o.x, o.y, 0f);
+                    return b;
+                }
+            world = Vector3.zero;
+            return null;
         }
 
         /// <summary>As BoxButtonListener finds it: the camera tagged "UI_Camera", else the main camera.</summary>

@@ -104,7 +104,7 @@ namespace UnityEngine
             get
             {
                 var list = new List<Camera>();
-                foreach (Object o in EngineHost.LiveObjects(typeof(Camera))) list.Add((Camera)o);
+                foreach (Object o in EngineHost.LiveObjects(typeof(Camera), true)) list.Add((Camera)o);
                 return list.ToArray();
             }
         }

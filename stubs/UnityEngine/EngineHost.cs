@@ -31,13 +31,14 @@ namespace UnityEngine
         internal static void Register(GameObject go) { gameObjects.Add(go); }
         internal static void Unregister(GameObject go) { gameObjects.Remove(go); }
         internal static IEnumerable<GameObject> ActiveGameObjects() { return gameObjects.ToArray().Where(g => !g.destroyed && g.activeInHierarchy); }
-        internal static IEnumerable<Object> LiveObjects(Type type)
+        /// <summary>The objects of a type on active GameObjects; a disabled script counts, as FindObjectOfType finds it, unless enabledOnly.</summary>
+        internal static IEnumerable<Object> LiveObjects(Type type, bool enabledOnly = false)
         {
             foreach (GameObject go in ActiveGameObjects())
             {
                 if (type.IsInstanceOfType(go)) yield return go;
                 foreach (Component c in go.components.ToArray())
-                    if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour) || ((Behaviour)c).enabled)) yield return c;
+                    if (!c.destroyed && type.IsInstanceOfType(c) && (!enabledOnly || !(c is Behaviour) || ((Behaviour)c).enabled)) yield return c;
             }
         }
 
