@@ -1,13 +1,12 @@
-using System;
 using System.Text;
+using UnityEngine;
 
 /// <summary>
-/// A product of the store as the market shows it. Until the store's answer comes the prices read
-/// "..."; formattedPrice is then the plain amount ("0.99") and price the store's own text
-/// ("$0.99").
+/// A product of the store, kept with the market item sold for real money (items sold for coins
+/// have none). Until the store's answer comes the prices read "..."; formattedPrice is then the
+/// plain amount ("0.99") and price the store's own text ("$0.99").
 /// </summary>
-[Serializable]
-public class AppStoreItem
+public class AppStoreItem : MonoBehaviour
 {
 	public string ID = string.Empty;
 	public string title = string.Empty;

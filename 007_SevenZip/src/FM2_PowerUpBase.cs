@@ -26,8 +26,11 @@ public abstract class FM2_PowerUpBase : MonoBehaviour
 	private int cost = 0;
 	[SerializeField]
 	private bool nonConsumable = false;
+	/// <summary>
+	/// The store's product for a power-up sold for real money; none for coins.
+	/// </summary>
 	[SerializeField]
-	private AppStoreItem appStore = new AppStoreItem();
+	private AppStoreItem appStore = null;
 	[SerializeField]
 	private FM2_Icon iconPrefab = null;
 
@@ -196,7 +199,7 @@ public abstract class FM2_PowerUpBase : MonoBehaviour
 	/// </summary>
 	public void TryPurchase()
 	{
-		if (!string.IsNullOrEmpty(appStore.ID))
+		if (appStore != null && !string.IsNullOrEmpty(appStore.ID))
 		{
 			if (!InAppPurchase.IsProductsReceived)
 				InAppPurchase.ReceiveItemsInfo(new AppStoreItem[] { appStore });

@@ -47,7 +47,8 @@ public class MarketGUI_Cell_Gold : MarketCell
 	{
 		get
 		{
-			return string.IsNullOrEmpty (icon.PowerUp.AppStore.ID);
+			AppStoreItem product = icon.PowerUp.AppStore;
+			return product == null || string.IsNullOrEmpty (product.ID);
 		}
 	}
 

@@ -16,8 +16,9 @@ namespace GameHost
         /// <summary>
         /// Usage: GameHost [frames] [--press FRAME:BUTTON]... [--tap FRAME:X,Y]...
         /// Runs that many frames (default 300) and prints each scene load, the game's log and each press.
-        /// --press taps, on that frame, the BoxButton found in the scene by its class or GameObject name, at its
-        /// screen position; --tap taps at a screen point in pixels from the bottom left.
+        /// --press taps, on that frame, the BoxButton found in the scene by its class or GameObject name (or else the
+        /// open popup's button with that label, e.g. Yes), at its screen position; --tap taps at a screen point in
+        /// pixels from the bottom left (the screen is 800x480).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -68,7 +69,7 @@ namespace GameHost
     public sealed class Tap
     {
         public int Frame { get; private set; }
-        /// <summary>The BoxButton's class or GameObject name; null for a tap at Point.</summary>
+        /// <summary>The BoxButton's class or GameObject name, or a popup button's label; null for a tap at Point.</summary>
         public string Button { get; private set; }
         public Vector2 Point { get; private set; }
 
