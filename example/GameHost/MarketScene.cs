@@ -136,8 +136,9 @@ namespace GameHost
         }
 
         /// <summary>
-        /// The power-ups of a store group (Resources/_appStore/_group), each with its market icon and one level: the
-        /// store's name for it and its price in coins. Kept as prefabs: the market makes the icons it shows.
+        /// The power-ups of a store group (Resources/_appStore/_group), each with its market icon and its base level: the
+        /// store's name for it, its price in coins and, for one sold for real money, its store product. Kept as
+        /// prefabs: the market makes the icons it shows.
         /// </summary>
         private static FM2_Icon[] PowerUpIcons(string group)
         {
@@ -156,12 +157,18 @@ namespace GameHost
                 EngineHost.FillSerializedDefaults(powerUp);
                 Set(powerUp, "displayName", stuff.GetName());
                 Set(powerUp, "cost", stuff.GetGold());
-                GameObject level = Prefab(type.Name + " level 0");
-                level.transform.parent = go.transform;
+                if (stuff.GetAppId() != null)
+                {
+                    // Sold for real money: the store's product.
+                    var product = Add<AppStoreItem>(go);
+                    product.ID = stuff.GetAppId();
+                    product.title = stuff.GetName();
+                    Set(powerUp, "appStore", product);
+                }
+                GameObject level = Child(go, type.Name + " level 0");
                 var upgrade = (FM2_UpgradeBase)level.AddComponent(upgradeType);
                 EngineHost.FillSerializedDefaults(upgrade);
                 Set(upgrade, "displayName", stuff.GetName());
-                Set(upgrade, "cost", stuff.GetGold());
                 GameObject iconGo = Renderable(Prefab(type.Name + " icon"));
                 var icon = Add<FM2_Icon>(iconGo);
                 Set(icon, "powerup", powerUp);
