@@ -134,13 +134,12 @@ namespace Game.Tests
             var morning = new DateTime(2014, 3, 5, 9, 0, 0, DateTimeKind.Utc);
             GameServer.Server.Clock = () => morning;
             Client client = StartClient();
-            client.RequestDailyRewards();
-            FramesUntil(() => statuses.Count == 1);
-            Assert.Null(statuses[0].userProfile.dailyRewardInfo);
 
-            // The first answer of the day has no claim in it: the rewards claim day 1 at the server's time.
-            client.SendDailyRewards(statuses[0].serverTime, 1);
-            FramesUntil(() => answered == 1);
+            // The first check finds no claim, so the game's daily rewards claim day 1 at the server's time.
+            client.RequestDailyRewards();
+            FramesUntil(() => statuses.Count == 1 && answered == 1);
+
+            // Asked again the same day: the answer holds that claim and the game claims nothing new.
             GameServer.Server.Clock = () => morning.AddHours(12);
             client.RequestDailyRewards();
             FramesUntil(() => statuses.Count == 2);
@@ -148,17 +147,15 @@ namespace Game.Tests
             Assert.Equal(statuses[0].serverTime, info.lastTimestamp);
             Assert.Equal(1, info.lastNumber);
             Assert.Equal(DateOf(info.lastTimestamp), DateOf(statuses[1].serverTime));
+            Assert.Equal(1, answered);
 
-            // A second claim the same day is not kept; the next day's answer follows the last claim.
-            client.SendDailyRewards(statuses[1].serverTime, 2);
-            FramesUntil(() => answered == 2);
+            // The next day moves the streak on to day 2.
             GameServer.Server.Clock = () => morning.AddDays(1);
             client.RequestDailyRewards();
-            FramesUntil(() => statuses.Count == 3);
-            info = statuses[2].userProfile.dailyRewardInfo;
-            Assert.Equal(statuses[0].serverTime, info.lastTimestamp);
-            Assert.Equal(1, info.lastNumber);
-            Assert.Equal(DateOf(info.lastTimestamp).AddDays(1), DateOf(statuses[2].serverTime));
+            FramesUntil(() => statuses.Count == 3 && answered == 2);
+            client.RequestDailyRewards();
+            FramesUntil(() => statuses.Count == 4);
+            Assert.Equal(2, statuses[3].userProfile.dailyRewardInfo.lastNumber);
             Assert.Empty(errors);
         }
 
