@@ -134,7 +134,7 @@ public class PushNotifications : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(versionLink))
             yield break;
-        string versionUrl = "http://203.0.113.18:18778/version_droid";
+        string versionUrl = System.Environment.GetEnvironmentVariable("VERSION_URL") ?? "http://203.0.113.18:18778/version_droid";
         var www = new WWW(versionUrl);
         yield return www;
 

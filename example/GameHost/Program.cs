@@ -53,6 +53,7 @@ namespace GameHost
             // The servers' addresses are settings; unset, they point at the stand-in servers' default ports on this machine.
             if (Environment.GetEnvironmentVariable("CONTENT_SERVER_URL") == null) Environment.SetEnvironmentVariable("CONTENT_SERVER_URL", "http://127.0.0.1:18778/");
             if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null) Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:8085/");
+            if (Environment.GetEnvironmentVariable("VERSION_URL") == null) Environment.SetEnvironmentVariable("VERSION_URL", "http://127.0.0.1:18778/version_droid");
             EngineHost.Reset();
             EngineHost.SceneNames = Scenes.Names;
             EngineHost.SceneBuilder = Scenes.Build;
