@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class BullMan : PlayObject, IBullMan
 {
-	private const string KEY_BULL_TIMER = "_other/BullTimer";
-
 	private Transform selfTransform;
 	private Collider selfCollider;
 	private PlayObjectStorage storage;
@@ -59,7 +57,7 @@ public class BullMan : PlayObject, IBullMan
 		}
 		angry = true;
 
-		storage.CreatePlayObjectByName(KEY_BULL_TIMER, selfTransform.position, Quaternion.identity, null);
+		storage.CreatePlayObjectByName(Constants.KEY_NAME_BULL_TIMER, selfTransform.position, Quaternion.identity, null);
 	}
 
 	public void Die()

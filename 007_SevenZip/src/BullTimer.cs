@@ -7,8 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class BullTimer : PlayObject
 {
-	private const string KEY_BULL = "_other/Bull";
-
 	/// <summary>
 	/// The bull starts this far behind the hero and this high above the ground, where a rider sits.
 	/// </summary>
@@ -87,7 +85,7 @@ public class BullTimer : PlayObject
 
 			if (GameInfo.GetInstance().Player != null)
 			{
-				storage.CreatePlayObjectByName(KEY_BULL, GetNewBullPosition(), Quaternion.identity, null);
+				storage.CreatePlayObjectByName(Constants.KEY_NAME_BULL, GetNewBullPosition(), Quaternion.identity, null);
 			}
 			storage.DeactivatePlayObject(this);
 		}

@@ -29,10 +29,7 @@ public class ButtonAnimation : MonoBehaviour
 			animate = value;
 			time = 0f;
 			transform.localScale = normalScale;
-			if (renderer != null)
-			{
-				renderer.enabled = value;
-			}
+			renderer.enabled = value;
 		}
 	}
 

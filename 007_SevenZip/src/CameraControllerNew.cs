@@ -40,8 +40,6 @@ public class CameraControllerNew : MonoBehaviour
 	{
 		instance = this;
 		cam = GetComponent<Camera>();
-		if (cam == null)
-			cam = Camera.mainCamera;
 		camTransform = cam.transform;
 		orthoSize = cam.orthographicSize;
 		cameraPosition = camTransform.position;

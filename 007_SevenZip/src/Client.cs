@@ -11,11 +11,11 @@ using DeviceType = EvreRio.Net.Protocol.DeviceType;
 /// The game's link to its online server. It registers the player, keeps the signature and the last full status in
 /// the saved settings, sends results, friends, profile updates and daily-reward claims, and loads progress and
 /// the friends leaderboards. Each request is one HTTP POST of the request written with PrecompiledSerializer to the
-/// server's address plus the request's path; the reply is read with the same serializer and raised as the matching
-/// event. The address comes from the GAME_SERVER_URL setting. Without it, or when the server can't be reached, every
-/// request is reported through NetworkError and the game goes on with what was kept.
+/// server's address plus the request's path; the reply is read with the same serializer. The address comes from
+/// the GAME_SERVER_URL setting. Without it, or when the server can't be reached, every request is reported through
+/// NetworkError and the game goes on with what was kept.
 /// </summary>
-public partial class Client : MonoBehaviour
+public class Client : MonoBehaviour
 {
 	public enum SocialAuthStatus { None, OK, Fail }
 
@@ -53,12 +53,7 @@ public partial class Client : MonoBehaviour
 	}
 
 	public event EventHandler<NetworkErrorEventArgs> NetworkError;
-	public event EventHandler<RegistrationDataReceivedEventArgs> RegistrationDataReceived;
 	public event EventHandler<FullProfileReceivedEventArgs> FullProfileReceived;
-	public event EventHandler<SubmitResultsReceivedEventArgs> SubmitResultsReceived;
-	public event EventHandler<GetProgressReceivedEventArgs> GetProgressReceived;
-	public event EventHandler<LeaderBoardReceivedEventArgs> LeaderBoardReceived;
-	public event EventHandler<UpdateProfileReceivedEventArgs> UpdateProfileReceived;
 	public event EventHandler<DefaultResponseReceivedEventArgs> DefaultResponseReceived;
 
 	private readonly PrecompiledSerializer serializer = new PrecompiledSerializer();
@@ -202,7 +197,8 @@ public partial class Client : MonoBehaviour
 	public void NeedUpdateLeaderboard()
 	{
 		StartCoroutine(LoadStatus(delegate(bool loaded) {
-			ShowLeaderboard();
+			if (LeaderboardManager.Instance != null)
+				LeaderboardManager.Instance.ShowLeaderboard();
 			IsWeekEnds = false;
 		}));
 	}
@@ -216,7 +212,7 @@ public partial class Client : MonoBehaviour
 			if (loaded)
 			{
 				DailyRewardInfoMsg info = status.userProfile.dailyRewardInfo;
-				CheckDailyRewards(info == null ? 0L : info.lastTimestamp, info == null ? 0 : info.lastNumber, status.serverTime);
+				DailyRewards.Check(info == null ? 0L : info.lastTimestamp, info == null ? 0 : info.lastNumber, status.serverTime);
 			}
 		}));
 	}
@@ -249,12 +245,8 @@ public partial class Client : MonoBehaviour
 	/// </summary>
 	public void SumbitCurrentScores()
 	{
-		// The played location as LocationManager keeps it (GetPreloadedLocation), read here directly.
-		LocationType location;
-		if (!DataTransporter.TryGetData(DataTransKey.PreloadedLocation, out location))
-			location = LocationType.Inferno;
-		int points = 0;
-		RunCoins(ref points);
+		LocationType location = LocationManager.GetPreloadedLocation();
+		int points = (int)GameInfo.GetInstance().GetCoin();
 		long time = TimeCounter.Instance.GameMilliseconds;
 		previousTimeRecord = WeekTimeOnLocation(location);
 		SubmitResultSucces = false;
@@ -275,9 +267,7 @@ public partial class Client : MonoBehaviour
 		SUpdateProfile request = new SUpdateProfile();
 		request.signature = signature;
 		request.updateInfo = update;
-		StartCoroutine(Post<UpdateProfileResponse>(Packet.Profile, request, delegate(UpdateProfileResponse reply) {
-			Raise(UpdateProfileReceived, new UpdateProfileReceivedEventArgs(reply));
-		}));
+		StartCoroutine(Post<UpdateProfileResponse>(Packet.Profile, request, delegate(UpdateProfileResponse reply) { }));
 	}
 
 	public void AddFriend(Socialization social, string id)
@@ -339,7 +329,6 @@ public partial class Client : MonoBehaviour
 			SubmitResultSucces = reply.response == ResponseCodes.Ok;
 			if (!SubmitResultSucces)
 				Fail(Packet.Submit, "result refused: " + reply.response, null);
-			Raise(SubmitResultsReceived, new SubmitResultsReceivedEventArgs(reply));
 		}));
 		if (!SubmitResultSucces)
 			yield break;
@@ -359,7 +348,6 @@ public partial class Client : MonoBehaviour
 					list.Add(reply.locationProgress);
 				Keep();
 			}
-			Raise(GetProgressReceived, new GetProgressReceivedEventArgs(reply));
 		}));
 	}
 
@@ -386,7 +374,6 @@ public partial class Client : MonoBehaviour
 				signature = reply.signature;
 				PlayerPrefsWrapper.SetInt(ID_KEY, signature.id);
 				PlayerPrefsWrapper.SetString(SECURE_ID_KEY, Convert.ToBase64String(signature.secureId));
-				Raise(RegistrationDataReceived, new RegistrationDataReceivedEventArgs(reply));
 				loaded = TakeStatus(Packet.Register, reply.completeStatus);
 			}));
 		}
@@ -471,7 +458,6 @@ public partial class Client : MonoBehaviour
 			facebookName = self.Name;
 		TimeStorage.SelfHighscore = self;
 		TimeStorage.FriendsTimes = times.ToArray();
-		Raise(LeaderBoardReceived, board);
 	}
 
 	private LocationProgress Progress(LocationType location)
@@ -548,9 +534,4 @@ public partial class Client : MonoBehaviour
 	{
 		return time.Date.AddDays(-(((int)time.DayOfWeek + 6) % 7));
 	}
-
-	// Links to classes that may come into the build later than the client, each in its own Client.*.cs.
-	partial void ShowLeaderboard();
-	partial void CheckDailyRewards(long lastDate, int lastDay, long serverTime);
-	partial void RunCoins(ref int points);
 }

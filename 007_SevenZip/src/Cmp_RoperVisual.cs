@@ -22,7 +22,7 @@ public class Cmp_RoperVisual : Cmp_VisualBase
 	/// </summary>
 	public int GetIndexCurrentFrame()
 	{
-		exSpriteAnimState state = m_animation != null ? m_animation.GetCurrentAnimation() : null;
+		exSpriteAnimState state = m_animation.GetCurrentAnimation();
 		return state != null ? state.frame : -1;
 	}
 
@@ -31,7 +31,7 @@ public class Cmp_RoperVisual : Cmp_VisualBase
 	/// </summary>
 	public string GetNameCurrentFrame()
 	{
-		exSpriteAnimState state = m_animation != null ? m_animation.GetCurrentAnimation() : null;
+		exSpriteAnimState state = m_animation.GetCurrentAnimation();
 		return state != null ? state.name : string.Empty;
 	}
 }

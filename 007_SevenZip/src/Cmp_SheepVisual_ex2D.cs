@@ -1,4 +1,3 @@
-using ex2D;
 using UnityEngine;
 
 public class Cmp_SheepVisual_ex2D : Cmp_SheepVisual

@@ -66,10 +66,6 @@ public class ContentContainer : IContentElement, ContentContainer.IMediator
 		float left = -size.x * anchor.x + (size.x - blockWidth) * align;
 		float top = size.y * (1f - anchor.y) - usedHeight;
 		usedHeight += blockHeight;
-		if (content.Length == 0)
-		{
-			return;
-		}
 
 		float rowHeight = blockHeight / content.Length;
 		for (int r = 0; r < content.Length; r++)

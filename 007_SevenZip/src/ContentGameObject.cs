@@ -48,11 +48,11 @@ public class ContentGameObject : IContentElement, ContentContainer.IMediator
 		LocalBounds(out min, out max);
 		Vector2 size = max - min;
 		float scale = 1f;
-		if (size.x > cell.width && size.x > 0f)
+		if (size.x > cell.width)
 		{
 			scale = cell.width / size.x;
 		}
-		if (size.y > cell.height && size.y > 0f)
+		if (size.y > cell.height)
 		{
 			scale = Mathf.Min(scale, cell.height / size.y);
 		}
@@ -83,8 +83,8 @@ public class ContentGameObject : IContentElement, ContentContainer.IMediator
 		{
 			bounds.Encapsulate(renderers[i].bounds);
 		}
-		min = t.parent != null ? t.parent.InverseTransformPoint(bounds.min) : bounds.min;
-		max = t.parent != null ? t.parent.InverseTransformPoint(bounds.max) : bounds.max;
+		min = t.parent.InverseTransformPoint(bounds.min);
+		max = t.parent.InverseTransformPoint(bounds.max);
 		Vector3 low = Vector3.Min(min, max);
 		max = Vector3.Max(min, max);
 		min = low;

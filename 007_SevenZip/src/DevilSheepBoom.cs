@@ -23,17 +23,9 @@ public class DevilSheepBoom : PlayObject, IAnimEventListener
 		}
 	}
 
-	/// <summary>
-	/// The storage calls this when it hands the burst out. A model without the clip has nothing to show, so the burst
-	/// goes back to the storage on its next update.
-	/// </summary>
 	public override void Play()
 	{
 		boomAnim.Play(ANIM_BOOM_NAME);
-		if (!boomAnim.IsPlaying(ANIM_BOOM_NAME))
-		{
-			PlayObjectStorage.GetInstance().DeactivatePlayObject(this, 0.01f);
-		}
 	}
 
 	public void AnimEvent(string eventName, ModelSheme mdScheme)

@@ -23,17 +23,9 @@ public class EffectLavaSplash : PlayObject, IAnimEventListener
 		}
 	}
 
-	/// <summary>
-	/// The storage calls this when it hands the splash out. A model without the clip has nothing to show, so the
-	/// splash goes back to the storage on its next update.
-	/// </summary>
 	public override void Play()
 	{
 		splashAnim.Play(ANIM_SPLASH_NAME);
-		if (!splashAnim.IsPlaying(ANIM_SPLASH_NAME))
-		{
-			PlayObjectStorage.GetInstance().DeactivatePlayObject(this, 0.01f);
-		}
 	}
 
 	public void AnimEvent(string eventName, ModelSheme mdScheme)

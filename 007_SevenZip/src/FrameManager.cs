@@ -8,18 +8,13 @@ using UnityEngine;
 public class FrameManager : MonoBehaviour {
 	
 	public FrameData CalculateData() {
-		var mesh = this.GetComponent<MeshFilter>().sharedMesh;
-		return new FrameData(mesh != null ? mesh.uv : new Vector2[0]);
+		return new FrameData(this.GetComponent<MeshFilter>().sharedMesh.uv);
 	}
 	
 	/// <summary>
 	/// Gives this instance its own copy of the mesh with the data's coordinates.
 	/// </summary>
 	public void Init(FrameData data) {
-		var filter = this.GetComponent<MeshFilter>();
-		if (filter.sharedMesh == null || data.uv.Length != filter.sharedMesh.vertexCount) {
-			return;
-		}
-		filter.mesh.uv = data.uv;
+		this.GetComponent<MeshFilter>().mesh.uv = data.uv;
 	}
 }

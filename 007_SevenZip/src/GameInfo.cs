@@ -112,7 +112,7 @@ public class GameInfo : MonoBehaviour, IMainThread
 
 	public bool IsSurvival
 	{
-		get { return LevelLoader.Instance.CurrentLevelPack == Constants.LevelPack.SURVIVAL; }
+		get { return LevelController.IsSurvival; }
 	}
 
 	public void AddCoin(int count)
@@ -262,11 +262,7 @@ public class GameInfo : MonoBehaviour, IMainThread
 		deadSheep = rideSheep = sheepFly = deadPowerLifter = megaCoinCollision = usualCoinCollision = 0;
 		Killer = null;
 		TimeScale = 1f;
-		// The played location as LocationManager keeps it (GetPreloadedLocation), read here directly.
-		LocationType location;
-		if (!DataTransporter.TryGetData(DataTransKey.PreloadedLocation, out location))
-			location = LocationType.Inferno;
-		StartRecrod = Client.Instance.WeekTimeOnLocation(location);
+		StartRecrod = Client.Instance.WeekTimeOnLocation(LocationManager.GetPreloadedLocation());
 	}
 
 	public void LevelEnd()

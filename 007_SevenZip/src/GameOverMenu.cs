@@ -1,4 +1,3 @@
-using static Constants;
 using Loader;
 using UnityEngine;
 

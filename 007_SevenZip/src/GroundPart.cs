@@ -20,11 +20,6 @@ public class GroundPart : MonoBehaviour
 		startSize = selfCollider.size;
 	}
 
-	public float Left
-	{
-		get { return selfTransform.position.x - selfCollider.size.x * 0.5f; }
-	}
-
 	public float Right
 	{
 		get { return selfTransform.position.x + selfCollider.size.x * 0.5f; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ex2D;
 
 public class Hades : PlayObject, ISoundBundleLoader, IAnimEventListener
 {

@@ -26,7 +26,7 @@ public class LevelPack : MonoBehaviour
 
 	public int LevelsCount
 	{
-		get { return levels == null ? 0 : levels.Length; }
+		get { return levels.Length; }
 	}
 
 	public int ExtremeIndex

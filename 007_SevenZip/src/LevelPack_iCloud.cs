@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using static Constants;
 
 /// <summary>
 /// Packs star progress into "version|PACK:digits|PACK:digits|..." with one digit per level,

@@ -5,8 +5,6 @@ public static class LocationsKeys
 {
 	public enum LocationEnum
 	{
-		Stadion = LocationType.Stadion,
-		Sochi = LocationType.Sochi,
 		Inferno = LocationType.Inferno
 	}
 }

@@ -76,7 +76,7 @@ public class MainMenuLocationSwitch : MonoBehaviour
 		}
 		// Opens on the location chosen last, the first one when none was.
 		LocationType location;
-		if (!DataTransporter.TryGetData(DataTransKey.NextLocation, out location) || (int)location < 0 || (int)location >= LocationManager.LOCATION_COUNT)
+		if (!DataTransporter.TryGetData(DataTransKey.NextLocation, out location))
 		{
 			location = LocationType.Stadion;
 		}

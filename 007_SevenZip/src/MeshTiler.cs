@@ -12,9 +12,7 @@ public class MeshTiler : MonoBehaviour {
 	
 	private void Awake() {
 		this.mesh = this.GetComponent<MeshFilter>().sharedMesh;
-		if (this.mesh != null) {
-			this.baseUV = this.mesh.uv;
-		}
+		this.baseUV = this.mesh.uv;
 	}
 	
 	/// <summary>
@@ -28,10 +26,6 @@ public class MeshTiler : MonoBehaviour {
 	/// Moves the texture of the shared mesh by pose from where it was at the start.
 	/// </summary>
 	public void SetUVPose(Vector2 pose) {
-		if (this.mesh == null) {
-			return;
-		}
-		
 		var uv = new Vector2[this.baseUV.Length];
 		for (int i = 0, imax = uv.Length; i < imax; ++i) {
 			uv[i] = this.baseUV[i] + pose;

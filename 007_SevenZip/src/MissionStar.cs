@@ -116,7 +116,7 @@ public class MissionStar : MonoBehaviour
 		}
 
 		time += deltaTime;
-		float weight = flyTime > 0f ? MathUtil.Min(1f, time / flyTime) : 1f;
+		float weight = MathUtil.Min(1f, time / flyTime);
 		SelfTransform.position = Vector3.Lerp(from, to, weight);
 
 		if (weight >= 1f)

@@ -189,10 +189,6 @@ public class ModelSheme : ComponentBase {
 	/// The first node of that name under root (root included), searched depth first; null when there is none.
 	/// </summary>
 	public static Transform FindNode(string nodeName, Transform root) {
-		if (root == null) {
-			return null;
-		}
-		
 		if (root.name == nodeName) {
 			return root;
 		}
@@ -262,7 +258,7 @@ public class ModelSheme : ComponentBase {
 	}
 	
 	private void OnDestroy() {
-		if (this.builtModel && this.data != null) {
+		if (this.builtModel) {
 			this.data.InstanceDestroyed();
 		}
 	}

@@ -26,13 +26,10 @@ public class OutfitLinker : MonoBehaviour
 	/// </summary>
 	public void SetOutfitInstance(OutfitItem item)
 	{
-		if (instance != null && instance != item)
+		if (instance != null)
 			Destroy(instance.gameObject);
 
 		instance = item;
-		if (item == null)
-			return;
-
 		Transform t = item.transform;
 		t.parent = transform;
 		t.localPosition = Vector3.zero;

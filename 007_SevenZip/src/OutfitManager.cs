@@ -39,9 +39,7 @@ public static class OutfitManager
 				List<OutfitItem> items = new List<OutfitItem>();
 				foreach (UnityEngine.Object o in loaded)
 				{
-					OutfitItem item = o as OutfitItem;
-					if (item == null)
-						continue;
+					OutfitItem item = (OutfitItem)o;
 					if (string.IsNullOrEmpty(item.outfitPath))
 						item.outfitPath = folder + "/" + item.name;
 					items.Add(item);
@@ -112,7 +110,7 @@ public static class OutfitManager
 
 	public static bool IsEquped(OutfitItem item)
 	{
-		return item != null && IsBought(item) && PlayerPrefsWrapper.GetString(SLOT + TypeOf(item), string.Empty) == item.outfitPath;
+		return IsBought(item) && PlayerPrefsWrapper.GetString(SLOT + TypeOf(item), string.Empty) == item.outfitPath;
 	}
 
 	/// <summary>
@@ -123,7 +121,7 @@ public static class OutfitManager
 	public static bool EarnOutfit(OutfitItem item, OutfitItemAchieveType achieveType)
 	{
 		float value;
-		if (item == null || IsBought(item) || !item.GetAchiveTypeData(achieveType, out value))
+		if (IsBought(item) || !item.GetAchiveTypeData(achieveType, out value))
 			return false;
 
 		switch (achieveType)

@@ -3,11 +3,11 @@
 /// </summary>
 public static class PlayStorageKeys
 {
-	public const string PLAYER = Constants.KEY_PATH_PERSEY + "Player";
-	public const string PLAYER_FALL = Constants.KEY_PATH_PERSEY + "PlayerFall";
-	public const string PLAYER_SHEEP_RIDER = Constants.KEY_PATH_PERSEY + "PlayerSheepRider";
-	public const string PLAYER_HAPPY_RIDER = Constants.KEY_PATH_PERSEY + "PlayerHappyRider";
-	public const string PLAYER_BULL_RIDER = Constants.KEY_PATH_PERSEY + "PlayerBullRider";
-	public const string OTHER_HELMET = Constants.KEY_PATH_OTHER + "Helmet";
-	public const string BONYS_CLOAK = Constants.KEY_PATH_OBSTACLES + "bonusCloak";
+	public const string PLAYER = Constants.KEY_NAME_PLAYER;
+	public const string PLAYER_FALL = Constants.KEY_NAME_PLAYER_FALL;
+	public const string PLAYER_SHEEP_RIDER = Constants.KEY_NAME_PLAYER_SHEEP_RIDER;
+	public const string PLAYER_HAPPY_RIDER = Constants.KEY_NAME_PLAYER_HAPPY_RIDER;
+	public const string PLAYER_BULL_RIDER = Constants.KEY_NAME_PLAYER_BULL_RIDER;
+	public const string OTHER_HELMET = Constants.KEY_NAME_HELMET;
+	public const string BONYS_CLOAK = Constants.KEY_NAME_BONUS_CLOAK;
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class PlayerEmotionManager
 {
-	/// <summary> Слушатель смены эмоции героя. </summary>
+	/// <summary> Hears each change of the hero's emotion. </summary>
 	public interface IListener
 	{
 		void OnChangeEmotion(PlayerEmotions emotion, PlayerEmotions prev);

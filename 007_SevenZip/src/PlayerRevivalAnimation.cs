@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ex2D;
 
 public class PlayerRevivalAnimation : PlayObject, IAnimEventListener
 {

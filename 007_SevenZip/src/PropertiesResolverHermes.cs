@@ -48,11 +48,9 @@ public static class PropertiesResolverHermes
     /// <summary>
     /// Teeth a Hermes hit takes from the hero, and the part of them a helmet holds off.
     /// </summary>
-    static int valueHermesPower = 2;
     public static int ValueHermesPower
     {
-        get { return valueHermesPower; }
-        set { valueHermesPower = value < 0 ? 0 : value; }
+        get { return 2; }
     }
 
     static int valuePerseyDeffenceHelmet = 0;
@@ -60,17 +58,15 @@ public static class PropertiesResolverHermes
     {
         get { return valuePerseyDeffenceHelmet; }
         // The defence never takes more than a Hermes hit.
-        set { valuePerseyDeffenceHelmet = value < 0 ? 0 : value > valueHermesPower ? valueHermesPower : value; }
+        set { valuePerseyDeffenceHelmet = value < 0 ? 0 : value > ValueHermesPower ? ValueHermesPower : value; }
     }
 
     /// <summary>
     /// Teeth a hero hit takes from Hermes, and what a helmet adds to them.
     /// </summary>
-    static int valuePerseyPower = 1;
     public static int ValuePerseyPower
     {
-        get { return valuePerseyPower; }
-        set { valuePerseyPower = value < 0 ? 0 : value; }
+        get { return 1; }
     }
 
     static int valuePerseyPowerHelmet = 0;
@@ -90,9 +86,7 @@ public static class PropertiesResolverHermes
         valueCulldownDecreasePercent = 0.0f;
         valueCatchSpeed = 0.0f;
         valueHelmetsChanceCoefHelmet = 1.0f;
-        valueHermesPower = 2;
         valuePerseyDeffenceHelmet = 0;
-        valuePerseyPower = 1;
         valuePerseyPowerHelmet = 0;
         return 0;
     }

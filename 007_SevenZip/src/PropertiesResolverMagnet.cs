@@ -24,16 +24,16 @@ public static class PropertiesResolverMagnet
     }
 
     /// <summary>
-    /// Pushes coins away instead of pulling them.
+    /// Pushes coins away instead of pulling them; nothing turns it on.
     /// </summary>
-    public static bool ValueUseAntiMagnet { get; set; }
+    public static bool ValueUseAntiMagnet
+    {
+        get { return false; }
+    }
 
-    static float valueRadiusTotal = 6.0f;
     public static float ValueRadiusTotal
     {
-        get { return valueRadiusTotal; }
-        // The magnet divides by the radius, so it stays above zero.
-        set { valueRadiusTotal = value < 0.1f ? 0.1f : value; }
+        get { return 6.0f; }
     }
 
     /// <summary>
@@ -63,8 +63,6 @@ public static class PropertiesResolverMagnet
     {
         valueUseHelmet = false;
         valueUseBonus = false;
-        ValueUseAntiMagnet = false;
-        valueRadiusTotal = 6.0f;
         valueActiveTimeBonusIncreasePersent = 0.0f;
         valueViewChanceHelmet = 0;
         return 0;

@@ -35,40 +35,34 @@ public static class PropertiesResolverPlayer
     }
 
     /// <summary>
-    /// While enabled, runners near the hero panic and run faster.
+    /// While enabled, runners near the hero panic and run faster; nothing enables it.
     /// </summary>
-    public static bool ValueCrazyEnable { get; set; }
-
-    static float valueCrazyRunnerDistance = 10.0f;
-    public static float ValueCrazyRunnerDistance
+    public static bool ValueCrazyEnable
     {
-        get { return valueCrazyRunnerDistance; }
-        // Runners divide by it, so it stays above zero.
-        set { valueCrazyRunnerDistance = value < 0.1f ? 0.1f : value; }
+        get { return false; }
     }
 
-    static float valueCrazyRunnerVelocity = 3.0f;
+    public static float ValueCrazyRunnerDistance
+    {
+        get { return 10.0f; }
+    }
+
     public static float ValueCrazyRunnerVelocity
     {
-        get { return valueCrazyRunnerVelocity; }
-        set { valueCrazyRunnerVelocity = value < 0.0f ? 0.0f : value; }
+        get { return 3.0f; }
     }
 
     /// <summary>
     /// Upward push of the mid-air flutter; 0 means the hero cannot flutter.
     /// </summary>
-    static float valueFlutterImpulse = 0.0f;
     public static float ValueFlutterImpulse
     {
-        get { return valueFlutterImpulse; }
-        set { valueFlutterImpulse = value < 0.0f ? 0.0f : value; }
+        get { return 0.0f; }
     }
 
-    static float valueFlutterCulldown = 0.0f;
     public static float ValueFlutterCulldown
     {
-        get { return valueFlutterCulldown; }
-        set { valueFlutterCulldown = value < 0.0f ? 0.0f : value; }
+        get { return 0.0f; }
     }
 
     #region Static Initialization & Reset
@@ -78,11 +72,6 @@ public static class PropertiesResolverPlayer
     {
         valueSpeedMultiplierHelmet = 1.0f;
         valueAdditionalVelocityHappySheep = 0.0f;
-        ValueCrazyEnable = false;
-        valueCrazyRunnerDistance = 10.0f;
-        valueCrazyRunnerVelocity = 3.0f;
-        valueFlutterImpulse = 0.0f;
-        valueFlutterCulldown = 0.0f;
         return 0;
     }
     #endregion

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Constants;
 
 public class ZeroButton : BoxButton
 {

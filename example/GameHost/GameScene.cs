@@ -47,7 +47,7 @@ namespace GameHost
             var cam = go.GetComponent<Camera>();
             cam.orthographic = true;
             cam.orthographicSize = 5f;
-            Add(go, new[] { typeof(CameraControllerNew) });
+            Add<CameraControllerNew>(go);
         }
 
         /// <summary>
@@ -72,8 +72,7 @@ namespace GameHost
             string path = PlayObjectStorage.PATH_PLAYOBJECT + "/_persey/StartAnim";
             if (Resources.LoadAll(PlayObjectStorage.PATH_PLAYOBJECT, typeof(PerseyStart)).Length > 0) return;
             GameObject prefab = Prefab("StartAnim");
-            var start = prefab.AddComponent<PerseyStart>();
-            EngineHost.FillSerializedDefaults(start);
+            var start = Add<PerseyStart>(prefab);
             Set(start, "m_bufferSize", 1);
             HostAssets.Add(path, prefab);
         }
@@ -83,7 +82,7 @@ namespace GameHost
         {
             GameObject go = Root("Comics");
             Renderable(go);
-            Add(go, new[] { typeof(Comics) });
+            Add<Comics>(go);
         }
 
         /// <summary>
@@ -219,10 +218,8 @@ namespace GameHost
             if (curve != null) inter.Curve = curve;
             // The buttons slide in while the game is paused (time scale 0): on the fixed time step.
             Set(inter, "useFixedTime", true);
-            var button = (BoxButton)go.AddComponent(type);
-            EngineHost.FillSerializedDefaults(button);
-            button.width = button.height = 1.5f;
-            button.offset_x = button.offset_y = -0.75f;
+            var button = (BoxButton)Add(go, type);
+            HitBox(button, 1.5f);
             return button;
         }
 
@@ -233,10 +230,7 @@ namespace GameHost
             go.transform.position = new Vector3(6.5f, 4f, -1f);
             Sprite(go);
             Sprite(Child(go, "icon"));
-            var button = go.AddComponent<InGamePauseButton>();
-            EngineHost.FillSerializedDefaults(button);
-            button.width = button.height = 1.5f;
-            button.offset_x = button.offset_y = -0.75f;
+            HitBox(Add<InGamePauseButton>(go), 1.5f);
         }
     }
 }

@@ -53,8 +53,7 @@ namespace GameHost
         {
             GameObject go = Child(panel, name);
             Sprite(go, ButtonSize, ButtonSize);
-            Component button = go.AddComponent(type);
-            EngineHost.FillSerializedDefaults(button);
+            Component button = Add(go, type);
             Set(button, "left", SpriteChild(go, "left", Vector3.zero, ButtonSize, ButtonSize));
             Set(button, "right", SpriteChild(go, "right", Vector3.zero, ButtonSize, ButtonSize));
             Set(button, "text", Font(go, "text"));
@@ -86,9 +85,7 @@ namespace GameHost
             GameObject go = Child(parent, name, localPosition);
             Sprite(go, ButtonSize, ButtonSize, sprites);
             SpriteChild(go, "plate", Vector3.zero, ButtonSize, ButtonSize);
-            Component button = go.AddComponent(type);
-            EngineHost.FillSerializedDefaults(button);
-            return button;
+            return Add(go, type);
         }
 
         /// <summary>
@@ -103,11 +100,9 @@ namespace GameHost
             ModelSheme button = Model(Child(go, "button"),
                 "tap", "click", "out", "pulse", "switch2Down", "hidePlay", "showPlay",
                 "tapDown", "clickDown", "outDown", "pulseDown", "switch2Play", "hideDown", "showDown");
-            var play = go.AddComponent<MainMenuPlayButton>();
-            EngineHost.FillSerializedDefaults(play);
+            var play = Add<MainMenuPlayButton>(go);
             Set(play, "button", button);
-            play.width = play.height = 2f;
-            play.offset_x = play.offset_y = -1f;
+            HitBox(play, 2f);
         }
     }
 }

@@ -15,31 +15,49 @@ namespace GameHost
         /// </summary>
         private static void GameStorage()
         {
+            GameStorage(PowerUpIcons("powerUps"), PowerUpIcons("gold"));
+        }
+
+        /// <summary>The market's own scene, built and awake, selling these power-ups in place of the store's (a test's market).</summary>
+        public static MarketVisualModel BuildMarket(FM2_Icon[] upgrades, FM2_Icon[] gold)
+        {
+            MarketVisualModel market = null;
+            Build(() => market = GameStorage(upgrades, gold));
+            return market;
+        }
+
+        private static MarketVisualModel GameStorage(FM2_Icon[] upgrades, FM2_Icon[] gold)
+        {
             Camera ui = UICamera();
             Root("BoxButtonListener", typeof(BoxButtonListener));
             ResourceManagers(typeof(SoundsManager));
             Root("SoundsPlayer", typeof(SoundsPlayer));
             Root("ElsarexAndroidPlugin", typeof(ElsarexAndroidPlugin));
             Popups();
-            Market(ui);
+            return Market(ui, upgrades, gold);
         }
 
+        /// <summary>The market selling the store's power-ups.</summary>
         private static void Market(Camera ui)
+        {
+            Market(ui, PowerUpIcons("powerUps"), PowerUpIcons("gold"));
+        }
+
+        private static MarketVisualModel Market(Camera ui, FM2_Icon[] upgrades, FM2_Icon[] gold)
         {
             Root("MarketShine", typeof(MarketGUI_ShineController));
             Root("MarketSounds", typeof(MarketGUI_Sounds));
-            FM2_Icon[] upgrades = PowerUpIcons("powerUps");
-            FM2_Icon[] gold = PowerUpIcons("gold");
             var dialog = Root("MarketDialog", typeof(MarketDialog)).GetComponent<MarketDialog>();
             var packs = new List<FM2_GoldPack>();
             foreach (FM2_Icon icon in gold) if (icon.PowerUp is FM2_GoldPack) packs.Add((FM2_GoldPack)icon.PowerUp);
             Set(dialog, "packs", packs.ToArray());
-            Merchant(ui, upgrades, gold);
+            MarketVisualModel market = Merchant(ui, upgrades, gold);
             CoinPlate();
+            return market;
         }
 
         /// <summary>The merchant: the models it plays (clips and events by the names the code uses), its pages' prefabs and the scroll.</summary>
-        private static void Merchant(Camera ui, FM2_Icon[] upgrades, FM2_Icon[] gold)
+        private static MarketVisualModel Merchant(Camera ui, FM2_Icon[] upgrades, FM2_Icon[] gold)
         {
             // The item info panel's prefab, with the mannequin showing helmets.
             GameObject manikinPrefab = Prefab("Manikin");
@@ -106,6 +124,7 @@ namespace GameHost
             Set(model, "meshProgressBarSide", Quad());
             Set(model, "scroll", scroll);
             Set(model, "CameraUI", ui);
+            return model;
         }
 
         /// <summary>The coin plate: the sprites it lays out, the number it shows and the button opening the market.</summary>
@@ -125,8 +144,7 @@ namespace GameHost
             var button = Add<InGameMarketButton>(buttonGo);
             Set(button, "iconSprite", iconSprite);
             Set(button, "plateSprite", plateSprite);
-            button.width = button.height = 1.5f;
-            button.offset_x = button.offset_y = -0.75f;
+            HitBox(button, 1.5f);
             var place = Add<MarketPlace>(plate);
             foreach (string piece in new[] { "arch", "stick", "up", "downSprite" })
                 Set(place, piece, plate.transform.Find(piece).GetComponent<exSprite>());
@@ -143,18 +161,16 @@ namespace GameHost
         private static FM2_Icon[] PowerUpIcons(string group)
         {
             var icons = new List<FM2_Icon>();
-            var asset = Resources.Load("_appStore/_group/" + group, typeof(TextAsset)) as TextAsset;
-            if (asset == null) return icons.ToArray();
+            var asset = (TextAsset)Resources.Load("_appStore/_group/" + group, typeof(TextAsset));
             JSONObject ids = new JSONObject(asset.text).GetField("stuffID");
             foreach (JSONObject id in ids.list)
             {
                 GameStore.Stuff stuff = GameStore.InGameStorage.GetInstance().GetStuffByID(id.str);
-                Type type = id.str.StartsWith("FM2_PowerUp_", StringComparison.Ordinal) ? typeof(FM2_PowerUpBase).Assembly.GetType("FM2_" + id.str.Substring("FM2_PowerUp_".Length)) : null;
-                Type upgradeType = type == null ? null : type.Assembly.GetType(type.Name + "Upgrade");
-                if (stuff == null || type == null || upgradeType == null) continue;
+                // The store's FM2_PowerUp_X is the class FM2_X, whose levels are FM2_XUpgrade.
+                Type type = typeof(FM2_PowerUpBase).Assembly.GetType("FM2_" + id.str.Substring("FM2_PowerUp_".Length));
+                Type upgradeType = type.Assembly.GetType(type.Name + "Upgrade");
                 GameObject go = Prefab(type.Name);
-                var powerUp = (FM2_PowerUpBase)go.AddComponent(type);
-                EngineHost.FillSerializedDefaults(powerUp);
+                var powerUp = (FM2_PowerUpBase)Add(go, type);
                 Set(powerUp, "displayName", stuff.GetName());
                 Set(powerUp, "cost", stuff.GetGold());
                 if (stuff.GetAppId() != null)
@@ -166,8 +182,7 @@ namespace GameHost
                     Set(powerUp, "appStore", product);
                 }
                 GameObject level = Child(go, type.Name + " level 0");
-                var upgrade = (FM2_UpgradeBase)level.AddComponent(upgradeType);
-                EngineHost.FillSerializedDefaults(upgrade);
+                var upgrade = (FM2_UpgradeBase)Add(level, upgradeType);
                 Set(upgrade, "displayName", stuff.GetName());
                 GameObject iconGo = Renderable(Prefab(type.Name + " icon"));
                 var icon = Add<FM2_Icon>(iconGo);

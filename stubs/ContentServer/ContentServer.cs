@@ -18,7 +18,8 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Threading;
 using ObteTix.Content;
-using SharpCompress.Compressors.LZMA;
+using SevenZip;
+using SevenZip.Compression.LZMA;
 
 public static class ContentServer
 {
@@ -108,21 +109,16 @@ public static class ContentServer
         }
     }
 
-    /// <summary>The data in the .lzma layout, with its size and no end marker.</summary>
+    /// <summary>The data in the .lzma layout, with its size and no end marker, packed by the game's own Encoder.</summary>
     private static byte[] Pack(byte[] data)
     {
-        var stream = new MemoryStream();
-        byte[] properties;
-        using (var lzma = new LzmaStream(new LzmaEncoderProperties(false, 1 << 21, 128), false, stream))
-        {
-            properties = lzma.Properties;
-            lzma.Write(data, 0, data.Length);
-        }
+        var encoder = new Encoder();
+        encoder.SetCoderProperties(new[] { CoderPropID.DictionarySize, CoderPropID.NumFastBytes }, new object[] { 1 << 21, 128 });
         using (var packed = new MemoryStream())
         {
-            packed.Write(properties, 0, properties.Length);
+            encoder.WriteCoderProperties(packed);
             for (int i = 0; i < 8; i++) packed.WriteByte((byte)((long)data.Length >> (8 * i)));
-            stream.WriteTo(packed);
+            encoder.Code(new MemoryStream(data), packed, data.Length, -1, null);
             return packed.ToArray();
         }
     }

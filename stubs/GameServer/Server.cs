@@ -31,7 +31,7 @@ namespace GameServer
         {
             public int Id;
             public byte[] SecureId;
-            public string Name, SocialId, PushToken;
+            public string Name, SocialId;
             public readonly List<Result> Results = new List<Result>();
             public readonly HashSet<string> Friends = new HashSet<string>();
             public DailyRewardInfoMsg DailyReward;
@@ -148,7 +148,6 @@ namespace GameServer
                     {
                         if (!string.IsNullOrEmpty(info.name)) p.Name = info.name;
                         if (!string.IsNullOrEmpty(info.id)) p.SocialId = info.id;
-                        if (!string.IsNullOrEmpty(info.token)) p.PushToken = info.token;
                     }
                     return new UpdateProfileResponse { responseCode = ResponseCodes.OK };
                 }
@@ -179,7 +178,6 @@ namespace GameServer
             SocialInfo social = request.socialInfo.FirstOrDefault();
             p.Name = social != null && !string.IsNullOrEmpty(social.name) ? social.name : "Hero " + p.Id;
             p.SocialId = social == null ? null : social.id;
-            p.PushToken = request.deviceInfo == null ? null : request.deviceInfo.pushToken;
             players.Add(p);
             return new RegisterResponse { signature = new Signature { id = p.Id, secureId = p.SecureId }, completeStatus = Status(p, request.maxLeaderboardSize) };
         }

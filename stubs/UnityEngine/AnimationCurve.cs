@@ -29,26 +29,17 @@ namespace UnityEngine
         private Keyframe[] m_Keys;
 
         public AnimationCurve() { m_Keys = new Keyframe[0]; }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get { return (Keyframe[])m_Keys.Clone(); }
-            set
-            {
-                // Stable sort by time, so keys given in order stay in order.
-                Keyframe[] arr = value ?? new Keyframe[0];
-                float[] times = new float[arr.Length];
-                int[] order = new int[arr.Length];
-                for (int i = 0; i < arr.Length; i++) { times[i] = arr[i].time; order[i] = i; }
-                Array.Sort(order, (p, q) => times[p] != times[q] ? times[p].CompareTo(times[q]) : p.CompareTo(q));
-                m_Keys = new Keyframe[arr.Length];
-                for (int i = 0; i < arr.Length; i++) m_Keys[i] = arr[order[i]];
-            }
+            // Stable sort by time, so keys given in order stay in order.
+            Keyframe[] arr = keys ?? new Keyframe[0];
+            float[] times = new float[arr.Length];
+            int[] order = new int[arr.Length];
+            for (int i = 0; i < arr.Length; i++) { times[i] = arr[i].time; order[i] = i; }
+            Array.Sort(order, (p, q) => times[p] != times[q] ? times[p].CompareTo(times[q]) : p.CompareTo(q));
+            m_Keys = new Keyframe[arr.Length];
+            for (int i = 0; i < arr.Length; i++) m_Keys[i] = arr[order[i]];
         }
-
-        public int length { get { return m_Keys.Length; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
 
         public float Evaluate(float time)
         {

@@ -6,9 +6,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
-        WindowsEditor = 7, IPhonePlayer = 8, PS3 = 9, XBOX360 = 10, Android = 11, NaCl = 12, LinuxPlayer = 13, FlashPlayer = 15,
-        MetroPlayerX86 = 18, MetroPlayerX64 = 19, MetroPlayerARM = 20, WP8Player = 21, BB10Player = 22, TizenPlayer = 23
+        OSXEditor = 0, OSXPlayer = 1, OSXWebPlayer = 3, WindowsWebPlayer = 5,
+        IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
 
     public static class Application
@@ -19,17 +18,13 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         private static LogCallback logCallback;
 
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform { get; } = RuntimePlatform.LinuxPlayer;
         public static bool isPlaying { get; internal set; }
-        public static bool isEditor { get { return false; } }
-        public static bool isLoadingLevel { get { return EngineHost.PendingLevel != null; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get { return Array.IndexOf(EngineHost.SceneNames, loadedLevelName); } }
-        public static int levelCount { get { return EngineHost.SceneNames.Length; } }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static string persistentDataPath
         {
             get
@@ -45,7 +40,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineHost.RequestLevel(name); }
         public static void LoadLevel(int index) { EngineHost.RequestLevel(EngineHost.SceneNames[index]); }
         public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.RequestLevel(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.RequestLevel(EngineHost.SceneNames[index]); }
         public static void Quit() { EngineHost.QuitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void ExternalEval(string script) { Debug.Log("ExternalEval: " + script); }

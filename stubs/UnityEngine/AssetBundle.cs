@@ -55,13 +55,11 @@ namespace UnityEngine
             return bundle;
         }
 
-        public Object Load(string name) { return Load(name, typeof(Object)); }
-
-        /// <summary>The entry of that name if it is of the type, else null.</summary>
-        public Object Load(string name, Type type)
+        /// <summary>The entry of that name, or null.</summary>
+        public Object Load(string name)
         {
             Type entryType;
-            if (name == null || !types.TryGetValue(name, out entryType) || !type.IsAssignableFrom(entryType)) return null;
+            if (name == null || !types.TryGetValue(name, out entryType)) return null;
             Object asset;
             if (loaded.TryGetValue(name, out asset)) return asset;
             string text;

@@ -20,17 +20,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-        public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentsInChildren(type, includeInactive); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) { gameObject.BroadcastMessage(methodName, value, options); }
 
         internal virtual void OnActiveChanged(bool active) { awoken = true; }
         internal virtual void ResetForClone() { awoken = false; destroyed = false; }
@@ -103,31 +97,19 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method found by name, as the engine does; a method returning IEnumerator starts as a coroutine.</summary>
-        internal bool Call(string method, object arg = null) { return Invoke(method, arg); }
-        internal bool Invoke(string method, object arg)
+        internal void Call(string method, object arg = null)
         {
             MethodInfo m = EngineHost.FindMessage(GetType(), method);
-            if (m == null) return false;
+            if (m == null) return;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
             object result;
             try { result = m.Invoke(this, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return; }
             var routine = result as IEnumerator;
             if (routine != null) StartCoroutine(routine);
-            return true;
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = EngineHost.FindMessage(GetType(), methodName);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(routine, methodName);
-        }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
             if (!gameObject.activeInHierarchy)
@@ -135,30 +117,11 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine(this, routine, methodName);
+            var co = new Coroutine(this, routine);
             coroutines.Add(co);
             co.Step(Coroutine.Phase.Update);
             return co;
         }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in coroutines.ToArray()) if (co.methodName == methodName) co.Stop();
-        }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.ToArray()) if (co.root == routine) co.Stop();
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine co in coroutines.ToArray()) co.Stop(); }
-
-        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time, -1f)); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(InvokeLater(methodName, time, repeatRate)); }
-        public void CancelInvoke() { foreach (Coroutine co in coroutines.ToArray()) if (co.methodName == "\0invoke") co.Stop(); }
-        private IEnumerator InvokeLater(string methodName, float time, float repeatRate)
-        {
-            coroutines[coroutines.Count - 1].methodName = "\0invoke";
-            yield return new WaitForSeconds(time);
-            do { Call(methodName); if (repeatRate >= 0) yield return new WaitForSeconds(repeatRate); } while (repeatRate >= 0);
-        }
     }
 }

@@ -25,8 +25,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         /// <summary>Called by the loop at the start of each frame, before any script: the host feeds its input here.</summary>
         public static event Action BeforeFrame;
-        /// <summary>Called by the loop after LateUpdate, in place of the engine's OnGUI pass.</summary>
-        public static event Action GuiPass;
 
         internal static void Register(GameObject go) { gameObjects.Add(go); }
         internal static void Unregister(GameObject go) { gameObjects.Remove(go); }
@@ -49,8 +47,8 @@ namespace UnityEngine
             gameObjects.Clear();
             destroyQueue.Clear();
             PendingLevel = null; pendingOperation = null; QuitRequested = false;
-            BeforeFrame = null; GuiPass = null;
-            Time.time = 0f; Time.deltaTime = 0f; Time.frameCount = 0; Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.levelLoadTime = 0f;
+            BeforeFrame = null;
+            Time.time = 0f; Time.deltaTime = 0f; Time.frameCount = 0; Time.realtimeSinceStartup = 0f; Time.timeScale = 1f;
             Application.loadedLevelName = "";
             Application.isPlaying = true;
             HostInput.Reset(); GUI.ResetState(); Screen.Reset(); PlayerPrefs.Forget(); Resources.Forget(); HostAssets.Reset();
@@ -79,7 +77,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += FrameTime;
@@ -93,7 +90,6 @@ namespace UnityEngine
                 foreach (Coroutine co in mb.coroutines.ToArray()) if (Live(mb, true)) co.Step(Coroutine.Phase.Update);
             Send("LateUpdate");
             Send("OnGUI");
-            if (GuiPass != null) GuiPass();
             foreach (MonoBehaviour mb in Behaviours(true))
                 foreach (Coroutine co in mb.coroutines.ToArray()) if (Live(mb, true)) co.Step(Coroutine.Phase.EndOfFrame);
 
@@ -110,7 +106,6 @@ namespace UnityEngine
             foreach (GameObject go in gameObjects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyNow();
             Application.loadedLevelName = name;
-            Time.levelLoadTime = Time.time;
             System.Console.WriteLine("[scene] " + name);
             if (SceneBuilder != null) SceneBuilder(name);
             int index = Application.loadedLevel;
@@ -202,17 +197,6 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type) || type.IsInterface || type.IsAbstract || type.IsValueType) return null;
             if (!type.IsDefined(typeof(SerializableAttribute), false) && type != typeof(AnimationCurve)) return null;
             return type.GetConstructor(Type.EmptyTypes) == null ? null : Activator.CreateInstance(type);
-        }
-
-        /// <summary>A script class by name, for AddComponent(string).</summary>
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(name, false);
-                if (t != null) return t;
-            }
-            throw new ArgumentException("AddComponent: no script class named " + name);
         }
     }
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
     public sealed partial class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -33,7 +31,6 @@ namespace UnityEngine
         {
             get { return selfActive && !destroyed && !isAsset && (ownTransform.parent == null || ownTransform.parent.gameObject.activeInHierarchy); }
         }
-        public bool activeSelfState { get { return selfActive; } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool CompareTag(string tag) { return this.tag == tag; }
 
@@ -86,14 +83,13 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string className) { return AddComponent(EngineHost.FindType(className)); }
         public Component AddComponent(Type type)
         {
             if (type == typeof(Transform)) return transform;
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                foreach (Type t in new[] { req.m_Type0, req.m_Type1 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);
             if (activeInHierarchy) c.OnActiveChanged(true);
             return c;
@@ -124,7 +120,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInChildren<T>() where T : Component { return GetComponentInChildren(typeof(T)) as T; }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var found = new List<Component>();
@@ -141,23 +136,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
             return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) received |= ((MonoBehaviour)c).Invoke(methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
         }
 
         public static GameObject Find(string name)
@@ -180,13 +158,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in EngineHost.ActiveGameObjects()) if (go.tag == tag) return go;
             return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject go in EngineHost.ActiveGameObjects()) if (go.tag == tag) list.Add(go);
-            return list.ToArray();
         }
 
         internal GameObject CloneHierarchy(Dictionary<Object, Object> map)

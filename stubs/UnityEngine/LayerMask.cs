@@ -51,8 +51,6 @@ namespace UnityEngine
 
         private int m_Mask;
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
@@ -61,12 +59,6 @@ namespace UnityEngine
         {
             int layer;
             return layerName != null && numbers.TryGetValue(layerName, out layer) ? layer : -1;
-        }
-
-        /// <summary>The layer's name, or "" for an unnamed or out-of-range layer.</summary>
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < names.Length && names[layer] != null ? names[layer] : "";
         }
     }
 }

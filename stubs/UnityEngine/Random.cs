@@ -4,14 +4,6 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random rng = new System.Random();
-        private static int currentSeed;
-
-        /// <summary>Restarts the sequence from the given seed, so a run can be repeated.</summary>
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { currentSeed = value; rng = new System.Random(value); }
-        }
 
         /// <summary>A number in [0, 1], both ends included.</summary>
         public static float value { get { return (float)(rng.Next() / (double)(int.MaxValue - 1)); } }

@@ -17,7 +17,6 @@ namespace UnityEngine
         private byte[] data = new byte[0];
 
         public TextAsset() { }
-        public TextAsset(string text) { data = new UTF8Encoding(false).GetBytes(text ?? ""); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
 
         public string text
@@ -28,13 +27,7 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
         public override string ToString() { return text; }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 
     public static class Resources
@@ -44,7 +37,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, List<Object>> loaded = new Dictionary<string, List<Object>>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path) || systemTypeInstance == null) return null;
@@ -66,13 +58,9 @@ namespace UnityEngine
             if (asset != null) atPath.Add(asset is Component ? ((Component)asset).gameObject : asset);
             return asset;
         }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true }; }
 
         /// <summary>Every asset of the type in the folder and its subfolders: the text files found there for
         /// TextAsset, else the assets the host registered there.</summary>
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             path = Normalize(path ?? "");
@@ -108,8 +96,8 @@ namespace UnityEngine
             return all.Concat(Object.FindObjectsOfType(type)).Distinct().ToArray();
         }
 
-        /// <summary>The project's data folder: &lt;output&gt;/Resources unless the host chose another (HostAssets.ResourcesFolder).</summary>
-        internal static string Folder { get { return HostAssets.ResourcesFolder ?? Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+        /// <summary>The project's data folder: &lt;output&gt;/Resources.</summary>
+        internal static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         internal static string Normalize(string path) { return path.Replace('\\', '/').Trim('/'); }
         private static string LastPart(string path) { int i = path.LastIndexOf('/'); return i < 0 ? path : path.Substring(i + 1); }
@@ -157,9 +145,6 @@ namespace UnityEngine
     {
         private static readonly List<KeyValuePair<string, Object>> assets = new List<KeyValuePair<string, Object>>();
 
-        /// <summary>The folder text assets are read from; null (default) means &lt;output&gt;/Resources.</summary>
-        public static string ResourcesFolder { get; set; }
-
         /// <summary>Registers an asset at a Resources path (e.g. "_managers/SoundsManager"); Load of that path and a type
         /// the asset has (a component type finds the component on a GameObject) returns it, LoadAll of its folder lists it.</summary>
         public static void Add(string path, Object asset)
@@ -197,6 +182,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void Reset() { assets.Clear(); ResourcesFolder = null; }
+        internal static void Reset() { assets.Clear(); }
     }
 }

@@ -21,16 +21,8 @@ namespace UnityEngine
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
-        public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
     }
 
     public partial class Component
@@ -40,12 +32,6 @@ namespace UnityEngine
         public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
         public AudioSource audio { get { return gameObject.GetComponent<AudioSource>(); } }
         public Camera camera { get { return gameObject.GetComponent<Camera>(); } }
-        public Animation animation { get { return gameObject.GetComponent<Animation>(); } }
-        public ParticleSystem particleSystem { get { return gameObject.GetComponent<ParticleSystem>(); } }
         public GUIText guiText { get { return gameObject.GetComponent<GUIText>(); } }
-        public GUITexture guiTexture { get { return gameObject.GetComponent<GUITexture>(); } }
-        public Light light { get { return gameObject.GetComponent<Light>(); } }
-        public ConstantForce constantForce { get { return gameObject.GetComponent<ConstantForce>(); } }
-        public HingeJoint hingeJoint { get { return gameObject.GetComponent<HingeJoint>(); } }
     }
 }

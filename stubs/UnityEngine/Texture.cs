@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Texture, Texture2D, RenderTexture): not the engine itself, only what the game's scripts call.
+// Stand-in for the Unity engine (Texture, Texture2D): not the engine itself, only what the game's scripts call.
 // A Texture2D keeps its size and the pixels set on it; EncodeToPNG writes them as a real PNG file, LoadImage reads the
 // size of a PNG or JPEG (its pixels are not decoded). There is no screen, so ReadPixels reads black.
 using System;
@@ -7,27 +7,13 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat
-    {
-        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14,
-        PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ATC_RGB4 = 35, ATC_RGBA8 = 36
-    }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7 }
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, ARGB32 = 5 }
 
     public class Texture : Object
     {
         protected int texWidth, texHeight;
         public virtual int width { get { return texWidth; } set { texWidth = value; } }
         public virtual int height { get { return texHeight; } set { texHeight = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize { get { return new Vector2(texWidth == 0 ? 0f : 1f / texWidth, texHeight == 0 ? 0f : 1f / texHeight); } }
-        public IntPtr GetNativeTexturePtr() { return IntPtr.Zero; }
-        public int GetNativeTextureID() { return 0; }
     }
 
     public sealed class Texture2D : Texture
@@ -37,14 +23,10 @@ namespace UnityEngine
         /// <summary>A placeholder texture (as Resources.Load gives): 2x2.</summary>
         internal Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height, format, mipmap, false) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear)
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            texWidth = Math.Max(0, width); texHeight = Math.Max(0, height); this.format = format; mipmapCount = mipmap ? 1 : 0; name = "";
+            texWidth = Math.Max(0, width); texHeight = Math.Max(0, height); name = "";
         }
-
-        public TextureFormat format { get; private set; }
-        public int mipmapCount { get; private set; }
 
         private Color[] Pixels()
         {
@@ -54,45 +36,16 @@ namespace UnityEngine
         private int Index(int x, int y)
         {
             if (texWidth == 0 || texHeight == 0) return -1;
-            if (wrapMode == TextureWrapMode.Clamp) { x = Math.Max(0, Math.Min(texWidth - 1, x)); y = Math.Max(0, Math.Min(texHeight - 1, y)); }
-            else { x = ((x % texWidth) + texWidth) % texWidth; y = ((y % texHeight) + texHeight) % texHeight; }
+            x = ((x % texWidth) + texWidth) % texWidth; y = ((y % texHeight) + texHeight) % texHeight;
             return y * texWidth + x;
         }
 
         public void SetPixel(int x, int y, Color color) { int i = Index(x, y); if (i >= 0) Pixels()[i] = color; }
-        public Color GetPixel(int x, int y) { int i = Index(x, y); return i < 0 ? new Color(0f, 0f, 0f, 0f) : Pixels()[i]; }
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)Math.Floor(u * texWidth), (int)Math.Floor(v * texHeight)); }
-        public Color[] GetPixels() { return (Color[])Pixels().Clone(); }
-        public Color[] GetPixels(int miplevel) { return GetPixels(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var result = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) result[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return result;
-        }
-        public void SetPixels(Color[] colors) { if (colors != null) Array.Copy(colors, Pixels(), Math.Min(colors.Length, Pixels().Length)); }
-        public void SetPixels(Color[] colors, int miplevel) { SetPixels(colors); }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-        public Color32[] GetPixels32() { return Array.ConvertAll(Pixels(), c => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a))); }
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null) return;
-            Color[] p = Pixels();
-            for (int i = 0; i < Math.Min(colors.Length, p.Length); i++) p[i] = new Color(colors[i].r / 255f, colors[i].g / 255f, colors[i].b / 255f, colors[i].a / 255f);
-        }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Resize(int width, int height) { texWidth = width; texHeight = height; pixels = null; return true; }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
-        public void Compress(bool highQuality) { }
 
         /// <summary>Reads from the screen; nothing is drawn, so the pixels read are black.</summary>
-        public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        public void ReadPixels(Rect source, int destX, int destY)
         {
             var black = new Color(0f, 0f, 0f, 1f);
             for (int y = 0; y < (int)source.height; y++) for (int x = 0; x < (int)source.width; x++)
@@ -136,8 +89,6 @@ namespace UnityEngine
             Chunk(png, "IEND", new byte[0]);
             return png.ToArray();
         }
-        public byte[] EncodeToJPG() { return EncodeToPNG(); }
-        public byte[] EncodeToJPG(int quality) { return EncodeToPNG(); }
 
         internal override Object CloneAsset()
         {
@@ -202,17 +153,5 @@ namespace UnityEngine
             }
             return false;
         }
-    }
-
-    public sealed class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth) { texWidth = width; texHeight = height; this.depth = depth; name = ""; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
-        public static RenderTexture active { get; set; }
-        public bool Create() { return true; }
-        public void Release() { }
-        public bool IsCreated() { return true; }
     }
 }

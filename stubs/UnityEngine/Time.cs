@@ -6,15 +6,10 @@ namespace UnityEngine
         private static float scale = 1f;
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        internal static float levelLoadTime;
         public static int frameCount { get; internal set; }
         public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
     }
 }

@@ -56,23 +56,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        private static void SetField(object target, string name, object value)
-        {
-            for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, value); return; }
-            }
-            throw new System.ArgumentException(name);
-        }
-
-        private static T Add<T>(GameObject go) where T : Component
-        {
-            T c = go.AddComponent<T>();
-            EngineHost.FillSerializedDefaults(c);
-            return c;
-        }
-
         private static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3))
         {
             GameObject go = HostAssets.CreatePrefab(name);
@@ -86,7 +69,7 @@ namespace Game.Tests
             var anim = go.AddComponent<Animation>();
             foreach (string clip in clips) anim.AddClip(new AnimationClip { length = 0.3f, wrapMode = WrapMode.Once }, clip);
             ModelSheme model = Add<ModelSheme>(go);
-            SetField(model, "objectNames", objectNames);
+            Set(model, "objectNames", objectNames);
             return model;
         }
 
@@ -130,10 +113,10 @@ namespace Game.Tests
             Add<Cmp_BattleCloack>(cloak);
             GameObject coin = HostAssets.CreatePrefab("coinGermes");
             Cmp_BattleVisualGermes visual = Add<Cmp_BattleVisualGermes>(visualGo);
-            SetField(visual, "m_battle", battleModel);
-            SetField(visual, "battleCamera", sticker);
-            SetField(visual, "coinGermesPrefab", Add<CoinControl>(coin));
-            SetField(visual, "ex_Cloack", Add<exSpriteAnimation>(cloak));
+            Set(visual, "m_battle", battleModel);
+            Set(visual, "battleCamera", sticker);
+            Set(visual, "coinGermesPrefab", Add<CoinControl>(coin));
+            Set(visual, "ex_Cloack", Add<exSpriteAnimation>(cloak));
             visual.hit_effect = Child(visualGo, "hitEffect").AddComponent<ParticleSystem>();
 
             // The life bar: a row of teeth for each fighter along its curve.
@@ -151,15 +134,15 @@ namespace Game.Tests
             text.AddComponent<MeshRenderer>();
             FontDrawer lifesText = Add<FontDrawer>(text);
             Cmp_BattleLifeBarGermes lifeBar = Add<Cmp_BattleLifeBarGermes>(lifeBarGo);
-            SetField(lifeBar, "battleGame", battleGame);
-            SetField(lifeBar, "m_lifeBar", bar);
-            SetField(lifeBar, "m_toothBreak", Model(Child(lifeBarGo, "toothBreak"), new string[0], "break"));
-            SetField(lifeBar, "pEffLifeBarHit", Child(lifeBarGo, "hitEffect").AddComponent<ParticleSystem>());
-            SetField(lifeBar, "lifesPerseyTextPrefab", lifesText);
-            SetField(lifeBar, "lifesGermesTextPrefab", lifesText);
+            Set(lifeBar, "battleGame", battleGame);
+            Set(lifeBar, "m_lifeBar", bar);
+            Set(lifeBar, "m_toothBreak", Model(Child(lifeBarGo, "toothBreak"), new string[0], "break"));
+            Set(lifeBar, "pEffLifeBarHit", Child(lifeBarGo, "hitEffect").AddComponent<ParticleSystem>());
+            Set(lifeBar, "lifesPerseyTextPrefab", lifesText);
+            Set(lifeBar, "lifesGermesTextPrefab", lifesText);
 
-            SetField(battleGame, "battleVisual", visual);
-            SetField(battleGame, "lifeBar", lifeBar);
+            Set(battleGame, "battleVisual", visual);
+            Set(battleGame, "lifeBar", lifeBar);
             if (tune != null) tune(battleGame);
             HostAssets.Add("_playObjects/BattleGermes", root);
 
@@ -348,7 +331,7 @@ namespace Game.Tests
         [Fact]
         public void TheWinThatMakesTheFinalBattleNumberEndsAfterTheFinalScene()
         {
-            BuildScene(g => { SetField(g, "germesLifes", 1); SetField(g, "finalBattleNumber", 1); });
+            BuildScene(g => { Set(g, "germesLifes", 1); Set(g, "finalBattleNumber", 1); });
             StartBattle();
             TapAt(WaitForHenchman().PlayTransform.position);
 

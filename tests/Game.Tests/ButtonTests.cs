@@ -21,12 +21,7 @@ namespace Game.Tests
 
         public ButtonTests()
         {
-            var cameraObject = new GameObject("UICamera");
-            cameraObject.tag = "UI_Camera";
-            cameraObject.transform.position = new Vector3(0f, 0f, -10f);
-            uiCamera = cameraObject.AddComponent<Camera>();
-            uiCamera.orthographic = true;
-            uiCamera.orthographicSize = 5f;
+            uiCamera = UICamera();
             listener = new GameObject("BoxButtonListener").AddComponent<BoxButtonListener>();
         }
 
@@ -130,34 +125,6 @@ namespace Game.Tests
             listener.enabled = true;
             Tap(Vector3.zero);
             Assert.Equal(new[] { "Down", "Click" }, button.Calls);
-        }
-
-        /// <summary>A main menu button as the scene holds it: its sprite (showing the normal image of an atlas
-        /// with the normal and pushed images) and a plate child, sized as the main menu sizes its buttons
-        /// (SetScale: hit box 0.9 * 2 plate widths by 0.9 * 1.25 plate heights) and shown.</summary>
-        private static T MenuButton<T>(string normal, string pushed, Vector3 at, out exSprite sprite) where T : BoxButton, IMainMenuButton
-        {
-            var atlas = new exAtlas();
-            atlas.elements.Add(new exAtlas.Element { name = normal, width = 0.8f, height = 0.8f });
-            atlas.elements.Add(new exAtlas.Element { name = pushed, width = 0.8f, height = 0.8f });
-            var root = new GameObject(typeof(T).Name);
-            root.SetActive(false);
-            root.AddComponent<MeshFilter>();
-            sprite = root.AddComponent<exSprite>();
-            sprite.atlas = atlas;
-            sprite.index = 0;
-            var plateObject = new GameObject("Plate");
-            plateObject.transform.parent = root.transform;
-            plateObject.AddComponent<MeshFilter>();
-            var plate = plateObject.AddComponent<exSprite>();
-            plate.width = 1f;
-            plate.height = 1f;
-            var button = root.AddComponent<T>();
-            root.SetActive(true);
-            root.transform.position = at;
-            button.SetScale(1f);
-            button.Show();
-            return button;
         }
 
         [Fact]

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using EvreRio.Net.Protocol;
 using ObteTix.Net;
@@ -26,10 +24,7 @@ namespace Game.Tests
         public ClientTests()
         {
             PlayerPrefsWrapper.DeleteAll();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             GameServer.Server.Clock = () => DateTime.UtcNow;
             GameServer.Server.Start(port);
             url = "http://127.0.0.1:" + port + "/";

@@ -2,23 +2,12 @@ using System.IO;
 using EvreRio.Net.Protocol;
 using ObteTix.Content;
 using ProtoBuf;
-using ProtoBuf.Meta;
 using Xunit;
 
 namespace Game.Tests
 {
     public class ProtocolSerializerTests
     {
-        private static T RoundTrip<T>(TypeModel model, T message)
-        {
-            using (var stream = new MemoryStream())
-            {
-                model.Serialize(stream, message);
-                stream.Position = 0;
-                return (T)model.Deserialize(stream, null, typeof(T));
-            }
-        }
-
         [Fact]
         public void CompleteStatusResponseKeepsProfileListsAndEnums()
         {
@@ -32,7 +21,7 @@ namespace Game.Tests
             var message = new CompleteStatusResponse { responseCode = ResponseCodes.OK, userProfile = profile, serverTime = 1400000000L, serverVersion = "1.4" };
             message.friendsLeaderboards.Add(leaderboard);
 
-            var back = RoundTrip(new PrecompiledSerializer(), message);
+            var back = Messages.RoundTrip(new PrecompiledSerializer(), message);
 
             Assert.Equal(ResponseCodes.OK, back.responseCode);
             Assert.Equal(1400000000L, back.serverTime);
@@ -67,7 +56,7 @@ namespace Game.Tests
                 time = 5000000000L
             };
 
-            var back = RoundTrip(new PrecompiledSerializer(), message);
+            var back = Messages.RoundTrip(new PrecompiledSerializer(), message);
 
             Assert.Equal(5, back.signature.id);
             Assert.Equal(new byte[] { 1, 2, 3 }, back.signature.secureId);
@@ -86,7 +75,7 @@ namespace Game.Tests
             message.removedContentIds.Add(2);
             message.newContentSizes.AddRange(new[] { 2048, 4096 });
 
-            var back = RoundTrip(new PrecompiledSerializerContent(), message);
+            var back = Messages.RoundTrip(new PrecompiledSerializerContent(), message);
 
             Assert.Equal(12, back.version);
             Assert.Equal(new[] { 4, 5 }, back.newContentIds);

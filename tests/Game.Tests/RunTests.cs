@@ -275,7 +275,7 @@ namespace Game.Tests
         public void TheWingedSandalsLevelSetsTheJump()
         {
             var level = Root("Sandals 2", typeof(FM2_WingedSandalsUpgrade)).GetComponent<FM2_WingedSandalsUpgrade>();
-            typeof(FM2_WingedSandalsUpgrade).GetField("jumpPower", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(level, 3f);
+            Set(level, "jumpPower", 3f);
 
             level.SetGlobalParams();
 

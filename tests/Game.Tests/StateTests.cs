@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,11 +45,6 @@ namespace Game.Tests
             Assert.Equal(100, GameInfo.GetTotalCoin());
         }
 
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-        }
-
         /// <summary>The level pack prefabs as the game finds them: LevelPackManager under "_managers/", each pack
         /// under "_levelsPacks/".</summary>
         private static void AddLevelPacks()
@@ -66,8 +60,8 @@ namespace Game.Tests
         {
             var prefab = HostAssets.CreatePrefab(name);
             var pack = prefab.AddComponent<LevelPack>();
-            SetField(pack, "levelPackType", type);
-            SetField(pack, "levels", levels);
+            Set(pack, "levelPackType", type);
+            Set(pack, "levels", levels);
             HostAssets.Add("_levelsPacks/" + name, prefab);
         }
 
@@ -120,37 +114,17 @@ namespace Game.Tests
         {
             MusicPlayer.Instance.MusicOn = true;
 
-            var cameraObject = new GameObject("UICamera");
-            cameraObject.tag = "UI_Camera";
-            cameraObject.transform.position = new Vector3(0f, 0f, -10f);
-            var camera = cameraObject.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = 5f;
+            Camera camera = UICamera();
             new GameObject("BoxButtonListener").AddComponent<BoxButtonListener>();
-
-            // The main menu's music button: its sprite from an atlas with the normal and pushed images, and a plate.
-            var atlas = new exAtlas();
-            atlas.elements.Add(new exAtlas.Element { name = "music_gold", width = 0.8f, height = 0.8f });
-            atlas.elements.Add(new exAtlas.Element { name = "music_gold_pushed", width = 0.8f, height = 0.8f });
-            var root = new GameObject("MainMenuMusicButton");
-            root.SetActive(false);
-            root.AddComponent<MeshFilter>();
-            var sprite = root.AddComponent<exSprite>();
-            sprite.atlas = atlas;
-            var plate = new GameObject("Plate");
-            plate.transform.parent = root.transform;
-            plate.AddComponent<MeshFilter>();
-            plate.AddComponent<exSprite>().width = 1f;
-            var button = root.AddComponent<MainMenuMusicButton>();
-            root.SetActive(true);
-            button.SetScale(1f);
-            button.Show();
+            // The main menu's music button.
+            exSprite sprite;
+            MenuButton<MainMenuMusicButton>("music_gold", "music_gold_pushed", Vector3.zero, out sprite);
             Frames(1);
 
             HostInput.Tap(camera.WorldToScreenPoint(Vector3.zero));
             Frames(3);
             Assert.False(MusicPlayer.Instance.MusicOn);
-            Assert.Equal(atlas.GetIndexByName("music_gold_pushed"), sprite.index);
+            Assert.Equal(sprite.atlas.GetIndexByName("music_gold_pushed"), sprite.index);
 
             // The next run of the game starts with the music off; it still follows the menu's theme, muted.
             EngineHost.Reset();

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Elsarex.Common.Protocol;
 using Elsarex.Statistics;
@@ -38,9 +37,9 @@ namespace Game.Tests
         public void SerializersRoundTripTheirMessages()
         {
             var common = new CommonSerializer();
-            var response = RoundTrip(common, new OperationResponse { responseCode = ResponseCode.ACCESS_DENIED });
+            var response = Messages.RoundTrip(common, new OperationResponse { responseCode = ResponseCode.ACCESS_DENIED });
             Assert.Equal(ResponseCode.ACCESS_DENIED, response.responseCode);
-            var signature = RoundTrip(common, new Signature { playerId = 42, deviceSecureId = new byte[] { 1, 2, 3 }, clientVersion = "1.0" });
+            var signature = Messages.RoundTrip(common, new Signature { playerId = 42, deviceSecureId = new byte[] { 1, 2, 3 }, clientVersion = "1.0" });
             Assert.Equal(42, signature.playerId);
             Assert.Equal(new byte[] { 1, 2, 3 }, signature.deviceSecureId);
 
@@ -48,17 +47,9 @@ namespace Game.Tests
             var log = new EventLog { eventCode = "jump" };
             log.items.Add(new EventItem { numericValue = 7, timestamp = 1000 });
             request.eventLogs.Add(log);
-            var back = RoundTrip(new StatisticsSerializer(), request);
+            var back = Messages.RoundTrip(new StatisticsSerializer(), request);
             Assert.Equal("jump", back.eventLogs.Single().eventCode);
             Assert.Equal(7, back.eventLogs.Single().items.Single().numericValue);
-        }
-
-        private static T RoundTrip<T>(ProtoBuf.Meta.TypeModel model, T message)
-        {
-            var stream = new MemoryStream();
-            model.Serialize(stream, message);
-            stream.Position = 0;
-            return (T)model.Deserialize(stream, null, typeof(T));
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +6,6 @@ namespace Game.Tests
     /// <summary>The game's text meshes (TextGenerator for TextRenderer) and the popups' content layout.</summary>
     public class TextTests : EngineTest
     {
-        /// <summary>Sets a [SerializeField] field, as a scene would.</summary>
-        private static void Serialized(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
         /// <summary>A generator whose font has 'A' and 'B': glyphs 10 by 20, 12 apart, lines 20 high.</summary>
         private static TextGenerator Generator()
         {
@@ -24,8 +17,8 @@ namespace Game.Tests
             font.OFs = new[] { new Vector3(0f, 0f, 12f), new Vector3(0f, 0f, 12f) };
             font.LineHeight = 20f;
             var generator = go.AddComponent<TextGenerator>();
-            Serialized(generator, "font", font);
-            Serialized(generator, "fontMaterial", new Material(Shader.Find("Custom/Font")));
+            Set(generator, "font", font);
+            Set(generator, "fontMaterial", new Material(Shader.Find("Custom/Font")));
             return generator;
         }
 

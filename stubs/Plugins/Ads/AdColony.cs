@@ -14,7 +14,7 @@ public static class AdColony
 
     public static void Configure(string appVersion, string appId, params string[] zoneIds)
     {
-        Debug.Log("[AdColony] configured with " + (zoneIds == null ? 0 : zoneIds.Length) + " zone(s); no video will be available");
+        Debug.Log("[AdColony] configured with " + zoneIds.Length + " zone(s); no video will be available");
     }
 
     /// <summary>Always false: there are no videos.</summary>

@@ -35,7 +35,6 @@ public class JSONObject
         }
         catch (JsonException e)
         {
-            type = Type.NULL; list = null; keys = null; str = null; n = 0f; b = false;
             UnityEngine.Debug.LogWarning("JSONObject: malformed JSON: " + e.Message);
         }
     }
@@ -86,9 +85,9 @@ public class JSONObject
     /// <summary>The value of this object's field with this name, or null when it has no such field.</summary>
     public JSONObject GetField(string name)
     {
-        if (keys == null || list == null) return null;
+        if (keys == null) return null;
         int i = keys.IndexOf(name);
-        return i >= 0 && i < list.Count ? list[i] : null;
+        return i >= 0 ? list[i] : null;
     }
 
     /// <summary>Appends a value to an array (a value of type NULL becomes an array first).</summary>
@@ -138,8 +137,6 @@ public class JSONObject
         }
     }
 
-    public override string ToString() { return print(); }
-
     private void Write(Utf8JsonWriter writer)
     {
         switch (type)
@@ -149,14 +146,14 @@ public class JSONObject
                 if (list != null)
                     for (int i = 0; i < list.Count; i++)
                     {
-                        writer.WritePropertyName(keys != null && i < keys.Count ? keys[i] : i.ToString());
-                        WriteValue(writer, list[i]);
+                        writer.WritePropertyName(keys[i]);
+                        list[i].Write(writer);
                     }
                 writer.WriteEndObject();
                 break;
             case Type.ARRAY:
                 writer.WriteStartArray();
-                if (list != null) foreach (JSONObject item in list) WriteValue(writer, item);
+                if (list != null) foreach (JSONObject item in list) item.Write(writer);
                 writer.WriteEndArray();
                 break;
             case Type.STRING:
@@ -172,10 +169,5 @@ public class JSONObject
                 writer.WriteNullValue();
                 break;
         }
-    }
-
-    private static void WriteValue(Utf8JsonWriter writer, JSONObject value)
-    {
-        if (value == null) writer.WriteNullValue(); else value.Write(writer);
     }
 }

@@ -18,7 +18,7 @@ public static class FlurryAndroid
     public static void logEvent(string eventName, Dictionary<string, string> parameters)
     {
         var pairs = new List<string>();
-        if (parameters != null) foreach (var p in parameters) pairs.Add(p.Key + "=" + p.Value);
+        foreach (var p in parameters) pairs.Add(p.Key + "=" + p.Value);
         Debug.Log("[FlurryAndroid] event " + eventName + " {" + string.Join(", ", pairs) + "}");
     }
 }

@@ -7,9 +7,7 @@ using UnityEngine;
 public static class GoogleIAB
 {
     internal const string NotPaid = "purchases are not available in this build";
-    private static bool logging;
-
-    public static void enableLogging(bool shouldEnable) { logging = shouldEnable; }
+    public static void enableLogging(bool shouldEnable) { }
 
     /// <summary>Raises GoogleIABManager.billingSupportedEvent.</summary>
     public static void init(string publicKey)
@@ -21,7 +19,7 @@ public static class GoogleIAB
     /// <summary>Raises GoogleIABManager.queryInventorySucceededEvent with no purchases and no products.</summary>
     public static void queryInventory(string[] skus)
     {
-        Log("queryInventory " + (skus == null ? 0 : skus.Length) + " products: none known, nothing bought");
+        Log("queryInventory " + skus.Length + " products: none known, nothing bought");
         GoogleIABManager.RaiseQueryInventorySucceeded(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
     }
 

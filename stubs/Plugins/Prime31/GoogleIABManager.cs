@@ -11,8 +11,6 @@ public class GooglePurchase
     public enum GooglePurchaseState
     {
         Purchased = 0,
-        Canceled = 1,
-        Refunded = 2,
     }
 
     public string packageName;
@@ -28,8 +26,6 @@ public class GoogleSkuInfo
     public string productId;
     public string title;
     public string type;
-    /// <summary>Google Play lists a product with its price and currency too; the game's
-    /// AppStoreItem.CopyFromStoreProduct, which is not in its source, may read them.</summary>
     public string price;
     public string priceCurrencyCode;
 }

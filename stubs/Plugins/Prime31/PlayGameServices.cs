@@ -33,9 +33,7 @@ public class GPGAchievementMetadata
 public static class PlayGameServices
 {
     internal const string NotSignedIn = "not signed in: Google Play Game Services are not available in this build";
-    private static bool debugLog;
-
-    public static void enableDebugLog(bool shouldEnable) { debugLog = shouldEnable; }
+    public static void enableDebugLog(bool shouldEnable) { }
 
     /// <summary>Always false: nobody signs in.</summary>
     public static bool isSignedIn() { return false; }

@@ -19,7 +19,7 @@ public class exAtlas : UnityEngine.Object
     public int GetIndexByName(string name)
     {
         for (int i = 0; i < elements.Count; i++)
-            if (elements[i] != null && elements[i].name == name) return i;
+            if (elements[i].name == name) return i;
         return -1;
     }
 }

@@ -1,11 +1,10 @@
 // Stand-in for the ex2D sprite plug-in's text component (exSpriteFont): keeps the text and colors the game sets; nothing is drawn.
 using UnityEngine;
 
-/// <summary>A line (or lines, split at '\n') of text in a bitmap font. Its size is measured from the font's
-/// advances and line height; without a font, every character is 16 units wide and a line 32 units high.</summary>
+/// <summary>A line (or lines, split at '\n') of text. There is no font data: every character is 16 units wide
+/// and a line 32 units high.</summary>
 public class exSpriteFont : exSpriteBase
 {
-    public exBitmapFont font;
     public string text = "";
     public Color topColor = Color.white;
     public Color botColor = Color.white;
@@ -19,12 +18,11 @@ public class exSpriteFont : exSpriteBase
         string[] lines = (text ?? "").Split('\n');
         lineWidths = new float[lines.Length];
         lineHeights = new float[lines.Length];
-        float lineHeight = font != null ? font.lineHeight : 32f;
+        const float lineHeight = 32f;
         fontWidth = 0f;
         for (int i = 0; i < lines.Length; i++)
         {
-            float w = 0f;
-            foreach (char c in lines[i]) w += font != null ? font.Advance(c) : 16f;
+            float w = lines[i].Length * 16f;
             lineWidths[i] = w;
             lineHeights[i] = lineHeight;
             if (w > fontWidth) fontWidth = w;

@@ -1,14 +1,10 @@
-// Stand-in for the ex2D sprite plug-in's sprite manager (exSpriteMng): keeps the sprites given to it; nothing is drawn.
-using System.Collections.Generic;
+// Stand-in for the ex2D sprite plug-in's sprite manager (exSpriteMng): nothing is drawn, so there is nothing to batch.
 using UnityEngine;
 
-/// <summary>ex2D's batching manager. Sprites handed to it are only listed, once each.</summary>
+/// <summary>ex2D's batching manager. Sprites handed to it are not kept.</summary>
 public class exSpriteMng : MonoBehaviour
 {
-    private readonly List<exSpriteBase> commitList = new List<exSpriteBase>();
-
     public void AddToCommitList(exSpriteBase sprite)
     {
-        if (sprite != null && !commitList.Contains(sprite)) commitList.Add(sprite);
     }
 }
